@@ -1,0 +1,7 @@
+/// <summary>
+/// Selects whether the codec compresses or decompresses.
+/// </summary>
+public enum CompressionMode {
+    Compress,
+    Decompress
+}

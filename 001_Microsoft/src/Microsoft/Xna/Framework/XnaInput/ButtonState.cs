@@ -1,0 +1,9 @@
+namespace Microsoft.Xna.Framework.XnaInput {
+	/// <summary>
+	/// Pressed means the button is currently held down.
+	/// </summary>
+	public enum ButtonState {
+		Released,
+		Pressed
+	}
+}

@@ -1,0 +1,10 @@
+namespace Microsoft.Xna.Framework.XnaInput {
+	/// <summary>
+	/// How stick input near the centre is filtered.
+	/// </summary>
+	public enum GamePadDeadZone {
+		None,
+		IndependentAxes,
+		Circular
+	}
+}
