@@ -7,8 +7,6 @@ using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Audio;
 
 using SpriteBatch = Microsoft.Xna.Framework.Graphics.SpriteBatch;
-using BlendState = Microsoft.Xna.Framework.Graphics.BlendState;
-using SamplerState = Microsoft.Xna.Framework.Graphics.SamplerState;
 using SpriteEffects = Microsoft.Xna.Framework.Graphics.SpriteEffects;
 using Color = Microsoft.Xna.Framework.Graphics.Color;
 
@@ -100,7 +98,7 @@ class AsciiPrinter
 			//	文字コードを変更
 			EScellSet c = WGCellList.CellAt((uint)(mOffset + inS[i] - 32));
 			//	塗りつぶしと、セル選択と
-			Globals.spriteBatch.Draw(SpriteLoader.mTex[(uint)c.tex].Texture(),
+			Globals.spriteBatch.Draw(SpriteLoader.Textures[(uint)c.tex].Texture(),
 				new Vector2(CellToScreen(mX), CellToScreen(mY)),
 				new Microsoft.Xna.Framework.Rectangle((int)c.u, (int)c.v, (int)c.w, (int)c.h), mColor,
 				0, new Vector2(c.w / 2, c.h / 2),

@@ -15,6 +15,10 @@ internal struct ECvec
 		Y = _y;
 		Z = _z;
 	}
+
+	public float x { get { return X; } set { X = value; } }
+	public float y { get { return Y; } set { Y = value; } }
+	public float z { get { return Z; } set { Z = value; } }
 	
 	/// <summary>
 	/// Every operator builds its result with the two-argument constructor, so the result's Z is

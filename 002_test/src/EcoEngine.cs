@@ -94,7 +94,7 @@ abstract class EcoEngine
 		uint i;
 		// Pass 1: every enabled damager and damaged object prepares before any hit test, so each
 		// test sees this frame's positions.
-		for( i = 0; i < (uint)ENDamager.ENCType.EN_CLASS_NUM; i++ )
+		for( i = 0; i < (uint)ENDamager.ENDAMAGER_TYPE.NUMBER_OF_ENDAMAGER_TYPE; i++ )
 		{
 			ptr = ENDamager.enderBase( i );
 			for( ;ptr!=null;ptr=ptr.enderNext() )
@@ -102,7 +102,7 @@ abstract class EcoEngine
 				if( ptr.enderEnable ) ptr.enderPrepare();
 			}
 		}
-		for( i = 0; i < (uint)ENDamaged.ENCType.EN_CLASS_NUM; i++ )
+		for( i = 0; i < (uint)ENDamaged.ENDAMAGED_TYPE.NUMBER_OF_ENDAMAGED_TYPE; i++ )
 		{
 			ted = ENDamaged.endedBase( i );
 			for( ;ted!=null;ted=ted.endedNext() )
@@ -112,37 +112,37 @@ abstract class EcoEngine
 		}
 
 		// Hit testing
-		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENCType.EN_TYPE_PLAYER_SHOT ); ptr != null; ptr = ptr.enderNext() )
+		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENDAMAGER_TYPE.ENDAMAGER_TYPE_PLAYER ); ptr != null; ptr = ptr.enderNext() )
 		{
 			if( !ptr.enderEnable ) continue;
-			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENCType.EN_TYPE_ENEMY ); ted != null; ted = ted.endedNext() )
+			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY ); ted != null; ted = ted.endedNext() )
 			{
 				if( !ted.endedEnable ) continue;
 				if( ted.endedAccept( ptr ) ) ptr.enderNotify();
 			}
 		}
-		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENCType.EN_TYPE_ENEMY_SHOT ); ptr != null; ptr = ptr.enderNext() )
+		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENDAMAGER_TYPE.ENDAMAGER_TYPE_ENEMY ); ptr != null; ptr = ptr.enderNext() )
 		{
 			if( !ptr.enderEnable ) continue;
-			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENCType.EN_TYPE_PLAYER ); ted != null; ted = ted.endedNext() )
+			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_PLAYER ); ted != null; ted = ted.endedNext() )
 			{
 				if( !ted.endedEnable ) continue;
 				if( ted.endedAccept( ptr ) ) ptr.enderNotify();
 			}
 		}
-		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENCType.EN_TYPE_PLAYER_SHOT ); ptr != null; ptr = ptr.enderNext() )
+		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENDAMAGER_TYPE.ENDAMAGER_TYPE_PLAYER ); ptr != null; ptr = ptr.enderNext() )
 		{
 			if( !ptr.enderEnable ) continue;
-			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENCType.EN_TYPE_ENEMY_BODY ); ted != null; ted = ted.endedNext() )
+			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_THIRD ); ted != null; ted = ted.endedNext() )
 			{
 				if( !ted.endedEnable ) continue;
 				if( ted.endedAccept( ptr ) ) ptr.enderNotify();
 			}
 		}
-		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENCType.EN_TYPE_ENEMY_SHOT ); ptr != null; ptr = ptr.enderNext() )
+		for( ptr = ENDamager.enderBase( (uint)ENDamager.ENDAMAGER_TYPE.ENDAMAGER_TYPE_ENEMY ); ptr != null; ptr = ptr.enderNext() )
 		{
 			if( !ptr.enderEnable ) continue;
-			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENCType.EN_TYPE_ENEMY_BODY ); ted != null; ted = ted.endedNext() )
+			for( ted = ENDamaged.endedBase( (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_THIRD ); ted != null; ted = ted.endedNext() )
 			{
 				if( !ted.endedEnable ) continue;
 				if( ted.endedAccept( ptr ) ) ptr.enderNotify();
@@ -150,7 +150,7 @@ abstract class EcoEngine
 		}
 
 		// Notified handling
-		for( i = 0; i < (uint)ENDamager.ENCType.EN_CLASS_NUM; i++ )
+		for( i = 0; i < (uint)ENDamager.ENDAMAGER_TYPE.NUMBER_OF_ENDAMAGER_TYPE; i++ )
 		{
 			ptr = ENDamager.enderBase( i );
 			for( ;ptr!=null;ptr=ptr.enderNext() )
@@ -158,7 +158,7 @@ abstract class EcoEngine
 				if( ptr.enderEnable ) ptr.enderReflect();
 			}
 		}
-		for( i = 0; i < (uint)ENDamaged.ENCType.EN_CLASS_NUM; i++ )
+		for( i = 0; i < (uint)ENDamaged.ENDAMAGED_TYPE.NUMBER_OF_ENDAMAGED_TYPE; i++ )
 		{
 			ted = ENDamaged.endedBase( i );
 			for( ;ted!=null;ted=ted.endedNext() )

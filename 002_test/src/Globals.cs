@@ -107,7 +107,7 @@ public class Globals {
 		protected override void OnTask() {
 			mTask.Task();
 			fadeColor = mColor.Val;
-			if( mTask.Status != STATUS.Exec ) {
+			if( mTask.Status != STATUS.RUN ) {
 				base.Exit();
 			}
 		}

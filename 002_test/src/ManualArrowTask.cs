@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.XnaInput;
 
 using Sce.PlayStation.Core;
 
@@ -36,7 +36,7 @@ class ManualArrowTask : XProcess
 		mBaseCoord.X = x;
 		mBaseCoord.Y = y;
 
-		mSprite = new MSprite(SpriteLoader.mTex[7], new MPoint(0, 512), new MPoint(128, 64));
+		mSprite = new MSprite(SpriteLoader.Textures[7], new MPoint(0, 512), new MPoint(128, 64));
 		mSprite.SetCoord(mBaseCoord);
 		// The down arrow reuses the same image flipped by a negative vertical scale.
 		mSprite.SetScale(SCALE, up ? SCALE : -SCALE);

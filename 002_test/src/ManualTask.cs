@@ -134,7 +134,7 @@ class ManualTask : XProcess
     //-------------------------------------------------------------------------------------
     public ManualTask()
     {
-        mFont = new MFont(SpriteLoader.mTex[7], FONT_PARAM, 0);
+        mFont = new MFont(SpriteLoader.Textures[7], FONT_PARAM, 0);
 
         mInput = new XMixInput();
         ((XTaskSet)BGQ()).Append(mInput);
@@ -231,7 +231,7 @@ class ManualTask : XProcess
                                 // The first character of the argument is skipped, and the rest
                                 // must parse to an index from 0 to 4 into the table above.
                                 XRect r = rect[int.Parse(pArg.Substring(1))];
-                                XTexture tex1 = SpriteLoader.mTex[7];
+                                XTexture tex1 = SpriteLoader.Textures[7];
                                 MSprite sp = new MSprite(tex1, new MPoint(r.x, r.y), new MPoint(r.w, r.h));
                                 ((XTaskSet)BGQ()).Append(sp);
                                 sp.SetCenter(0, 0);

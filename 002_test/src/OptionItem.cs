@@ -19,6 +19,10 @@ abstract class OptionItemBase : XProcess
 	// キー入力処理
 	public abstract int OnKey(uint key, uint keyPressed);
 
+	// OnKeyが返すイベント
+	public const int EVENT_EXIT = 1;
+	public const int EVENT_RANKING = 10;
+
 	// コンストラクタ
 	public OptionItemBase(string menuStr)
 	{

@@ -20,7 +20,7 @@ internal class OptionTask:XProcess {
 	int mCursor = 0;
 
 	public OptionTask() {
-		MBoxFill mf = new MBoxFill( SpriteLoader.mTex[ 0 ], 256, 400, 0f, 0f, 1280f, 720f, new Microsoft.Xna.Framework.Graphics.Color( 0, 0, 0, 192 ) );
+		MBoxFill mf = new MBoxFill( SpriteLoader.Textures[ 0 ], 256, 400, 0f, 0f, 1280f, 720f, new Microsoft.Xna.Framework.Graphics.Color( 0, 0, 0, 192 ) );
 		BGQ().Append( mf );
 
 		BGQ().Append( new EcoAsciiString( "OPTION", 7, 2, 4 ) );
@@ -257,7 +257,7 @@ internal class OptionTask:XProcess {
 					} else if( mTitleMenu.WaitCount >= 1680 ) {
 						MPVorbis.mpStop();
 						WorkAccessor.Work().wgwInitGameStart( true, 0 );
-						EcoEngine.eeKick( (int)Identifiers._SWITCH_.WGW_SW_MAIN );
+						EcoEngine.eeKick( (int)Identifiers.WG_ENGINE.WG_ENGINE_GAME );
 						return;
 					}
 					break;
@@ -267,7 +267,7 @@ internal class OptionTask:XProcess {
 					switch( mTitleMenu.Cursor ) {
 						case 0:
 							WorkAccessor.Work().wgwInitGameStart( false, mTitleMenu.StartDepth );
-							EcoEngine.eeKick( (int)Identifiers._SWITCH_.WGW_SW_MAIN );
+							EcoEngine.eeKick( (int)Identifiers.WG_ENGINE.WG_ENGINE_GAME );
 							break;
 						case 1:
 							mMenuTask.Clear();

@@ -1,4 +1,3 @@
-using ece;
 
 /// <summary>
 /// Forwards the task's update and draw calls to one engine.

@@ -1,4 +1,3 @@
-using INTKEY = Sce.PlayStation.Core.Input.InputManager.INTKEY;
 
 using Microsoft.Xna.Framework.Graphics;
 using Color = Microsoft.Xna.Framework.Graphics.Color;

@@ -11,16 +11,16 @@ internal class SpriteLoader {
 	/// into it.
 	/// </summary>
 	public static void LoadContent1st() {
-		Textures = new XTexture[(uint)Identifiers.TextureId.MAX];
-		Textures[(uint)Identifiers.TextureId.MAIN] = new XTexture(Globals.content.LoadTexture2D("main"));
-		Textures[(uint)Identifiers.TextureId.SYSTEM] = new XTexture(Globals.content.LoadTexture2D("sys"));
+		Textures = new XTexture[(uint)Identifiers.TextureId.WG_TEX_NUM];
+		Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN] = new XTexture(Globals.content.LoadTexture2D("main"));
+		Textures[(uint)Identifiers.TextureId.WG_TEX_SYS] = new XTexture(Globals.content.LoadTexture2D("sys"));
 	}
 	public static void LoadContent() {
-		Textures[(uint)Identifiers.TextureId.BG] = new XTexture(Globals.content.LoadTexture2D("bg"));
-		Textures[(uint)Identifiers.TextureId.TITLE] = new XTexture(Globals.content.LoadTexture2D("tit"));
-		Textures[(uint)Identifiers.TextureId.CHARACTER] = new XTexture(Globals.content.LoadTexture2D("chr"));
-		Textures[(uint)Identifiers.TextureId.WALLPAPER] = new XTexture(Globals.content.LoadTexture2D("wallpaper"));
-		Textures[(uint)Identifiers.TextureId.OP_HI] = new XTexture(Globals.content.LoadTexture2D("op_hi"));
+		Textures[(uint)Identifiers.TextureId.WG_TEX_BG] = new XTexture(Globals.content.LoadTexture2D("bg"));
+		Textures[(uint)Identifiers.TextureId.WG_TEX_TITLE] = new XTexture(Globals.content.LoadTexture2D("tit"));
+		Textures[(uint)Identifiers.TextureId.WG_TEX_CHR] = new XTexture(Globals.content.LoadTexture2D("chr"));
+		Textures[(uint)Identifiers.TextureId.WG_TEX_WALL] = new XTexture(Globals.content.LoadTexture2D("wallpaper"));
+		Textures[(uint)Identifiers.TextureId.WG_TEX_OP_HI] = new XTexture(Globals.content.LoadTexture2D("op_hi"));
 	}
 	
 	public static void SetTexture(Identifiers.TextureId id, XTexture tex) {

@@ -3,6 +3,12 @@ using Sce.PlayStation.Core;
 
 
 internal class VectorMath2 {
+	public const float M_PI = MathConstants.PI;
+	public const float M_2PI = MathConstants.DPI;
+	public const float kPI = MathConstants.PI;
+	// 一周(ラジアン)
+	public const float k360D = MathConstants.DPI;
+
 	private static ECvec sZero;
 	private static ECvec sXp;
 	private static ECvec sXn;

@@ -1,5 +1,4 @@
 using System;
-using INTKEY = Sce.PlayStation.Core.Input.InputManager.INTKEY;
 using Microsoft.Xna.Framework.Graphics;
 using Color = Microsoft.Xna.Framework.Graphics.Color;
 

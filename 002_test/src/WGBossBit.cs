@@ -24,7 +24,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
     private ENDamaged mDamaged;
     private WGHanged  mHanged;
     public WGBossBit(WGBossManGrip inGrip, float inR, float inRV, float inRad) : base(4) {
-        mDamaged = new ENDamaged(this, eng.ENGD_NO1);
+        mDamaged = new ENDamaged(this, 1);
         mHanged  = new WGHanged(this);
         Shooter = new WGEShooter();
         // Each bit adds HP_DEF to the grip total, which the boss then overwrites with its own

@@ -42,7 +42,7 @@ class WGBossMan : EcoBehave, IENDamaged, IWGHanged {
     private ENDamaged mDamaged;
     private WGHanged  mHanged;
     public WGBossMan() : base(5) {
-        mDamaged = new ENDamaged(this, eng.ENGD_NO1);
+        mDamaged = new ENDamaged(this, 1);
         mHanged = new WGHanged(this);
         Shooter = new WGEShooter();
         WorkAccessor.Work().wgwBossN += 1;

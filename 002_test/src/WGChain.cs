@@ -1,5 +1,4 @@
 using System;
-using INTKEY = Sce.PlayStation.Core.Input.InputManager.INTKEY;
 using Microsoft.Xna.Framework.Graphics;
 using Color = Microsoft.Xna.Framework.Graphics.Color;
 
@@ -21,7 +20,7 @@ class WGChain : IENDamaged {
     private ENDamaged        mDamaged;
     public WGChain(WGPlayerGrip inPGrip, ECvec inP) {
         // Damage group NO0 differs from the enemies' NO1.
-        mDamaged = new ENDamaged(this, eng.ENGD_NO0);
+        mDamaged = new ENDamaged(this, 0u);
         mPGrip = inPGrip;     EcoScratch.esRetain(mPGrip);
         mPrevGrip  = null;
         mNextGrip  = null;

@@ -1,4 +1,3 @@
-using ece;
 
 internal abstract class EECreator {
 	public abstract EcoEngine ecCreateEngine(int inEngineID);

@@ -1,4 +1,3 @@
-using ece;
 
 /// <summary>
 /// Runs one enemy firing pattern per frame; type 0 (NOP) fires nothing.

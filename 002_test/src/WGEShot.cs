@@ -1,4 +1,3 @@
-using ece;
 
 using Microsoft.Xna.Framework.Graphics;
 

@@ -1,6 +1,5 @@
 using System;
 
-using ece;
 
 using Microsoft.Xna.Framework.Graphics;
 

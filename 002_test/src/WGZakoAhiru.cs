@@ -108,7 +108,7 @@ class WGZakoAhiru : EcoBehave, IENDamaged, IWGHanged {
 		}
 		// Bob of 2 units around the spawn height, a full cycle every 24 ticks.
 		mP.y = mBY + VectorMath2.Sin(mAA)*2;
-		mAA += ECt.PI*2/24;
+		mAA += MathConstants.PI*2/24;
 		// ¶E²®®
 		float tx = mTX - mP.x;
 		// Moves 1/32 of the remaining gap each tick, so the duck eases after its target.

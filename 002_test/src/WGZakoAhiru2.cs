@@ -115,7 +115,7 @@ class WGZakoAhiru2 : EcoBehave, IENDamaged, IWGHanged {
 		switch (mJPhase) {
 		case 0:
 			mP.y = mBY + VectorMath2.Sin(mAA)*2;
-			mAA += ECt.PI*2/24;
+			mAA += MathConstants.PI*2/24;
 			// Bobs for 180 ticks, then jumps with an upward speed of 10.
 			if ((++mJCt) >= 180) {
 				mVY = -10;

@@ -30,7 +30,7 @@ class WGZakoCannon : EcoBehave, IENDamaged, IWGHanged {
 
 		mP = inP;
 		// Starts at half a turn, which with the barrel tip at local +32 Y points it upward.
-		mR = ECt.PI;
+		mR = MathConstants.PI;
 		mPhase = 0;
 		mPtn = Identifiers.SpriteId.WG_SPR_ZAKO_CANNON_WOOD;
 		mACt = 0;

@@ -7,11 +7,9 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.XnaInput;
 
 
-using Standard;
-using MainApp;
 
 /// <summary>
 /// Enemy that descends from above the screen, hovers toward a random target, fires in bursts and
@@ -112,7 +110,7 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 				// Phase 0 waits 160 frames, then starts a burst and moves to phase 1.
 				if (++mPhaseTimer >= 160)
 				{
-					mShooter.wgeStart(4);		//’e‚¶‚å‚¤‚¢’†
+					mShooter.wgeStart(4, 0);		//’e‚¶‚å‚¤‚¢’†
 					mPhaseTimer = 0;
 					mPhase ++;
 				}
@@ -138,7 +136,7 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 		const float c=1.0f/64.0f;
 		mPosition+=v*c;
 
-		mShooter.wgeProcess(ref mPosition);
+		mShooter.wgeProcess(ref mPosition, 0);
 
 		if (WorkAccessor.Work().wgwPlayerP.x < mPosition.x)
 			mBodySprite = Identifiers.SpriteId.WG_SPR_ZAKO_SARU_00L;

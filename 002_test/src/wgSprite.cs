@@ -1,4 +1,3 @@
-using INTKEY = Sce.PlayStation.Core.Input.InputManager.INTKEY;
 
 using Microsoft.Xna.Framework.Graphics;
 using Color = Microsoft.Xna.Framework.Graphics.Color;
@@ -23,9 +22,9 @@ class wgSprite {
             EScellSet ecs = WGCellList.CellAt((uint)i);
             // Cells whose texture is not loaded stay null, so drawing such an id passes a null
             // cell to the sprite batch.
-            if(SpriteLoader.mTex[(uint)ecs.tex] == null) continue;
+            if(SpriteLoader.Textures[(uint)ecs.tex] == null) continue;
             SpriteBatch.CELL c = new SpriteBatch.CELL();
-            c.tex = SpriteLoader.mTex[(uint)ecs.tex].Texture();
+            c.tex = SpriteLoader.Textures[(uint)ecs.tex].Texture();
             c.w = (float)ecs.w; c.h = (float)ecs.h;
             // UVs are normalized by texture size, e.g. u=32 on a 256-wide texture gives tu0=0.125.
             c.tu0 = (float)ecs.u / c.tex.Width; c.tv0 = (float)ecs.v / c.tex.Height;

@@ -77,7 +77,7 @@ namespace Sce.PlayStation.Core.Graphics
 	}
 
 	/// <summary>Keeps its size; width and height come from the PNG header, pixels are not decoded.</summary>
-	public class Texture2D
+	public class Texture2D : IDisposable
 	{
 		public int Width { get; }
 		public int Height { get; }
@@ -102,6 +102,7 @@ namespace Sce.PlayStation.Core.Graphics
 		public void SetPixels( int level, uint[] pixels, PixelFormat format ) { }
 		public void SetFilter( TextureFilterMode filter ) { }
 		public void SetWrap( TextureWrapMode wrap ) { }
+		public void Dispose() { }
 	}
 
 	/// <summary>Keeps its path and reads nothing: the shader is the renderer's input.</summary>
