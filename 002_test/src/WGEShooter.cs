@@ -75,9 +75,8 @@ internal class WGEShooter {
 		case 0:
 			int				num = mMax;
 			int				i;
-			// Note the clip value is 6, not 8, so 9 or more shots become 6.
 			if( num > 8 ) {
-				num = 6;	//! 以上はおかしな状況になる可能があるので上限をクリップする
+				num = 8;	//! 以上はおかしな状況になる可能があるので上限をクリップする
 			}
 			for( i = 0; i < num; i++ ) {
 				// All shots share direction inR with speeds 1, 1.25, 1.5 ... so they form a line
@@ -124,6 +123,7 @@ internal class WGEShooter {
 		case 1:
 			if( ( --mCt ) <= 0 ) {
 				mCt = 0;
+				mNum = 0;
 				mPhase = 0;
 			}
 			break;

@@ -240,9 +240,10 @@ class WGWork {
 
 			// c@ãU
 			mLife++;
-			// At the cap the life is taken back; the 1UP sound is played only in this branch.
+			// At the cap the life is taken back, with no 1UP sound.
 			if (mLife > LIFE_MAX) {
 				mLife = LIFE_MAX;
+			} else {
 				SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_1UP);
 			}
 		}

@@ -146,9 +146,9 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 		if (++mAnimTimer >= 2){
 			mPropSprite += 1;
 			mAnimTimer = 0;
-			// The propeller steps one frame every 2 ticks through 28 frames, PROP_00 to
-			// PROP_00+27, then wraps.
-			if (mPropSprite > Identifiers.SpriteId.WG_SPR_ZAKO_SARU_PROP_00+3*4 + 3*4 +3)
+			// The propeller steps one frame every 2 ticks through the six frames PROP_00 to
+			// PROP_05, then wraps.
+			if (mPropSprite > Identifiers.SpriteId.WG_SPR_ZAKO_SARU_PROP_05)
 				mPropSprite = Identifiers.SpriteId.WG_SPR_ZAKO_SARU_PROP_00;
 		}
 		return true;

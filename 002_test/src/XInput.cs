@@ -28,10 +28,7 @@ abstract class XInput : XTask, IVSync
 	public const uint KEY_START = (1 << 8);
 	public const uint KEY_BACK = (1 << 9);
 	public const uint KEY_L = (1 << 10);
-	/// <summary>
-	/// KEY_R shares its bit with KEY_B, so the two cannot be told apart.
-	/// </summary>
-	public const uint KEY_R = (1 << 5);
+	public const uint KEY_R = (1 << 11);
 	public const uint KEY_DIR = (KEY_UP | KEY_DOWN | KEY_LEFT | KEY_RIGHT);
 
     private static uint sKeyDecide = 0;
