@@ -154,7 +154,7 @@ public class WallPaperTask : XProcess {
 					mBright+=5;
 					if (mBright >= th) {
 						mBright = th;
-						mPhase++;
+						mBrightPhase++;
 					}
 				}
 			}
