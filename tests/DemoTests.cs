@@ -10,7 +10,7 @@ public class DemoTests
 	{
 		File.Delete( "/Documents/score.dat" );
 		File.Delete( "/Documents/_score.dat" );
-		string log = GameRun.Play( "120\n5 Circle\n4500\n" );
+		string log = GameRun.Play( "120\n5 Circle\n4700\n" );
 
 		int demo = log.IndexOf( "bgm stop c70_5.mp3" );
 		Assert.True( demo > 0, log );

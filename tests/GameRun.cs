@@ -7,7 +7,6 @@ using Xunit;
 static class GameRun
 {
 	public static readonly string Root = FindRoot();
-	public static readonly string Documents = Path.Combine( Root, "Documents" );
 
 	static string FindRoot()
 	{
