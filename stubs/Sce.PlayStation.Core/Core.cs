@@ -77,23 +77,18 @@ namespace Sce.PlayStation.Core
 			return new Matrix4( c, s, 0, 0, -s, c, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 );
 		}
 
-		float At( int row, int col )
+		float[] Elements()
 		{
-			switch( col * 4 + row ) {
-			case 0: return M0; case 1: return M1; case 2: return M2; case 3: return M3;
-			case 4: return M4; case 5: return M5; case 6: return M6; case 7: return M7;
-			case 8: return M8; case 9: return M9; case 10: return M10; case 11: return M11;
-			case 12: return M12; case 13: return M13; case 14: return M14; default: return M15;
-			}
+			return new[] { M0, M1, M2, M3, M4, M5, M6, M7, M8, M9, M10, M11, M12, M13, M14, M15 };
 		}
 
 		public static Matrix4 operator *( Matrix4 a, Matrix4 b )
 		{
-			float[] m = new float[16];
+			float[] x = a.Elements(), y = b.Elements(), m = new float[16];
 			for( int col = 0; col < 4; col++ )
 				for( int row = 0; row < 4; row++ )
 					for( int k = 0; k < 4; k++ )
-						m[col * 4 + row] += a.At( row, k ) * b.At( k, col );
+						m[col * 4 + row] += x[k * 4 + row] * y[col * 4 + k];
 			return new Matrix4( m[0], m[1], m[2], m[3], m[4], m[5], m[6], m[7],
 								m[8], m[9], m[10], m[11], m[12], m[13], m[14], m[15] );
 		}
