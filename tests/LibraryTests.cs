@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -113,6 +114,24 @@ public class TaskSetTests
 	}
 
 	[Fact]
+	public void SerialSetRunsNoSuspendedOrExitedTask()
+	{
+		var suspended = new Counter( 1 );
+		suspended.Suspend();
+		var exited = new Counter( 1 );
+		exited.Exit();
+		var last = new Counter( 5 );
+		var set = new XSerialTaskSet();
+		set.Append( suspended, exited, last );
+
+		set.Task();
+		Assert.Equal( 0, suspended.Runs );
+		Assert.Equal( 0, exited.Runs );
+		Assert.True( exited.Deleted );
+		Assert.Equal( 1, last.Runs );
+	}
+
+	[Fact]
 	public void ParallelSetRunsAllAndRemovesExitedOnTheNextPass()
 	{
 		var shortTask = new Counter( 1 );
@@ -167,5 +186,30 @@ public class TaskSetTests
 		task.Task();
 		Assert.Equal( 0.7f, v.Val );
 		Assert.Equal( XTask.STATUS.EXIT, task.Status );
+	}
+}
+
+public class XnaShimTests
+{
+	[Fact]
+	public void BlackIsOpaque()
+	{
+		Assert.Equal( 255, Microsoft.Xna.Framework.Graphics.Color.Black.A );
+	}
+
+	[Fact]
+	public void GamePadStateCarriesTheHeldButtonsAndDirections()
+	{
+		FieldInfo held = typeof( Sce.PlayStation.Core.Input.GamePad ).GetField( "sHeld", BindingFlags.NonPublic | BindingFlags.Static );
+		held.SetValue( null, Sce.PlayStation.Core.Input.GamePadButtons.Circle | Sce.PlayStation.Core.Input.GamePadButtons.Up );
+		try {
+			var state = Microsoft.Xna.Framework.XnaInput.GamePad.GetState( Microsoft.Xna.Framework.PlayerIndex.One );
+			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Pressed, state.Buttons.B );
+			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Released, state.Buttons.A );
+			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Pressed, state.DPad.Up );
+			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Released, state.DPad.Down );
+		} finally {
+			held.SetValue( null, (Sce.PlayStation.Core.Input.GamePadButtons)0 );
+		}
 	}
 }

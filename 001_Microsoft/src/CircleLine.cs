@@ -54,7 +54,9 @@ public class CircleLine {
         Vector3 p = new Vector3();
 
         // 垂線の交点取得
-        CircleLine.perpendicular( ref p, st, ed, circle );
+        if( !CircleLine.perpendicular( ref p, st, ed, circle ) ) {
+            return ret;
+        }
 
         // 垂線の交点と中心の距離
         float dx, dy;
@@ -79,7 +81,6 @@ public class CircleLine {
             // 垂線の交点が線分の外なら当然それは交点とはならない。
             dx = st.X - ed.X;
             dy = st.Y - ed.Y;
-            // A zero-length segment makes length zero, so dx and dy become NaN here.
             float length = (float)System.Math.Sqrt( dx * dx + dy * dy );    // 長さを求める
             // Half the chord length: with r = 5 and a distance of 3, √(25 - 9) gives 4.
             distanceSq = (float)System.Math.Sqrt( rSq - distanceSq );       // √(r^2-d^2) : 三平方の定理
@@ -111,7 +112,7 @@ public class CircleLine {
 
         float dist = v.X * v.X + v.Y * v.Y;
         // A zero-length segment has no direction; result keeps its old value and false is
-        // returned, but callers ignore the return value.
+        // returned.
         if ( dist == 0 ) {
             return false;
         }
@@ -169,7 +170,9 @@ public class CircleLine {
         Vector3 resultPos = new Vector3();
 
         // 垂線の交点取得
-        CircleLine.perpendicular( ref resultPos, sx, sy, ex, ey, x, y );
+        if( !CircleLine.perpendicular( ref resultPos, sx, sy, ex, ey, x, y ) ) {
+            return result;
+        }
 
         // 垂線の交点と中心の距離
         float distanceSq;

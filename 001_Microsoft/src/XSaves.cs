@@ -116,23 +116,32 @@ public class XStorage
 		{
 			// GfReO.
 			byte[] buf = File.ReadAllBytes( path );
-			using( MemoryStream stream = new MemoryStream( buf ) )
+			try
 			{
-				using( var br = new BinaryReader( stream ) )
+				using( MemoryStream stream = new MemoryStream( buf ) )
 				{
-					// A truncated file can throw here rather than return null, because reads past
-					// the end are not caught.
-					int length = br.ReadInt32();
-					buf = br.ReadBytes( length );
-					uint crc = br.ReadUInt32();
-					var shortPath = br.ReadString();
-
-					// CRCZbg邩`FbN.
-					if( crc == XCRC.Get( buf ) )
+					using( var br = new BinaryReader( stream ) )
 					{
-						return buf;
+						// A short file or a bad length field throws here; the catch below returns null,
+						// so Load falls back to the underscore copy.
+						int length = br.ReadInt32();
+						buf = br.ReadBytes( length );
+						uint crc = br.ReadUInt32();
+						var shortPath = br.ReadString();
+
+						// CRCZbg邩`FbN.
+						if( crc == XCRC.Get( buf ) )
+						{
+							return buf;
+						}
 					}
 				}
+			}
+			catch( EndOfStreamException )
+			{
+			}
+			catch( System.ArgumentOutOfRangeException )
+			{
 			}
 		}
 		return null;

@@ -16,7 +16,9 @@ public class XSerialTaskSet : XTaskSet {
         for( task = mFirst; task != null; ) {
             // 全プロセスを実行
             XTask next = task.Next;
-            task.Task();
+            if( task.Status == STATUS.RUN ) {
+                task.Task();
+            }
 
             switch( task.Status ) {
             case STATUS.RUN:

@@ -69,7 +69,7 @@ public abstract class XTaskSet : XTask {
     //! Child -> Parent
     public void Remove( XTask task ) {
         // Assumes the task belongs to this set; removing from an empty set wraps the unsigned
-        // count. The removed task's Prev and Next links are not cleared.
+        // count. The removed task's Prev and Next links are cleared.
         if( --mCount == 0 ) {
             mFirst = mLast = null;
 
@@ -91,6 +91,7 @@ public abstract class XTaskSet : XTask {
                 task.Next.Prev = task.Prev;
             }
         }
+        task.Prev = task.Next = null;
     }
 
     /// <summary>

@@ -14,6 +14,7 @@ public class XTexture : ITexture {
     }
     public void Delete() {
         if( mTex != null ) {
+            mTex.Dispose();
             mTex = null;
         }
     }

@@ -33,10 +33,7 @@ namespace Microsoft.Xna.Framework.Graphics {
             A = (byte)( _a * 255.0f );
         }
 
-        /// <summary>
-        /// Black has an alpha of 0, so it is fully transparent, unlike White and Red.
-        /// </summary>
-        public static Color Black = new Color( 0x00, 0x00, 0x00, 0x00 );
+        public static Color Black = new Color( 0x00, 0x00, 0x00, 0xff );
         public static Color White = new Color( 0xff, 0xff, 0xff, 0xff );
         public static Color Red = new Color( 0xff, 0x00, 0x00, 0xff );
 

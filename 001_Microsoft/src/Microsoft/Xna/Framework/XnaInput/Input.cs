@@ -26,8 +26,8 @@ namespace Microsoft.Xna.Framework.XnaInput
 		public static GamePadState GetState( PlayerIndex playerIndex )
 		{
 			GamePadState ret = new GamePadState();
-			// Reads the device data, but the returned state never receives it.
 			Sce.PlayStation.Core.Input.GamePadData data = Sce.PlayStation.Core.Input.GamePad.GetData((int)playerIndex);
+			ret.Update( data );
 			return ret;
 		}
 
@@ -70,8 +70,7 @@ namespace Microsoft.Xna.Framework.XnaInput
 		{
 			get
 			{
-				// This returns a default value, not mDPad, so every direction reads as released.
-				return default(GamePadDPad);
+				return mDPad;
 			}
 		}
 
@@ -79,8 +78,7 @@ namespace Microsoft.Xna.Framework.XnaInput
 		{
 			get
 			{
-				// This returns a default value, not mButtons, so every button reads as released.
-				return default(GamePadButtons);
+				return mButtons;
 			}
 		}
 
