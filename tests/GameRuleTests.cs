@@ -84,6 +84,26 @@ public class GameRuleTests
 	}
 
 	[Fact]
+	public void AnchorThatHooksNothingTurnsBackAtItsReachAndComesBack()
+	{
+		VectorMath2.Init();
+		EcoScratch.esInitializeScratch();
+		EcoBehave.ebInitializeEcoBehave();
+		ENDamaged.endedInitializeDamaged();
+		NewGame( 0 );
+		var grip = new WGPlayerGrip();
+		var anchor = new WGAnchor( grip, VectorMath2.Zero(), 0f, new WGChainGrip() );
+		float farthest = 0;
+		int frames = 0;
+		while( anchor.ebBehave() && frames < 600 ) {
+			frames++;
+			if( grip.wgAnchorState != WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_RETURN ) farthest = grip.wgAP.y;
+			else Assert.True( grip.wgAP.y <= farthest, "flew on to " + grip.wgAP.y + " past " + farthest );
+		}
+		Assert.True( frames < 600, "the anchor never came back" );
+	}
+
+	[Fact]
 	public void OneMetrePerSixtyFourUnitsOfScrollAndNoneWhileDead()
 	{
 		WGWork work = NewGame( 0 );

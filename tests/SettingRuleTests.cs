@@ -1,4 +1,7 @@
+using System.Collections;
 using System.IO;
+using System.Reflection;
+using Sce.PlayStation.Core;
 using Xunit;
 
 /// <summary>The rules that the options and the manual rest on.</summary>
@@ -71,6 +74,7 @@ public class SettingRuleTests
 	class ScriptedInput : XInput
 	{
 		public uint Held;
+		public Vector2 Stick;
 
 		protected override void OnTask() { }
 
@@ -78,6 +82,7 @@ public class SettingRuleTests
 		{
 			mKeyPressed = ( mKey ^ Held ) & Held;
 			mKey = Held;
+			mLeftStick = Stick;
 		}
 
 		public void Release() { Delete(); }
@@ -106,6 +111,21 @@ public class SettingRuleTests
 	}
 
 	[Fact]
+	public void StickDeadZoneIsARadiusAndTheRestScalesUpToOne()
+	{
+		var input = new ScriptedInput();
+		input.Stick = new Vector2( 0.3f, 0.4f );	// length 0.5: a third of the way from 0.25 to 1
+		input.VSync();
+		Vector2 v = input.LeftStick( 0.25f );
+		Assert.Equal( 0.2f, v.X, 4 );
+		Assert.Equal( 0.8f / 3, v.Y, 4 );
+		input.Stick = new Vector2( 1f, 1f );
+		input.VSync();
+		Assert.Equal( 0.7071f, input.LeftStick( 0.25f ).X, 4 );
+		input.Release();
+	}
+
+	[Fact]
 	public void FontMeasuresAndBreaksBeforeClosingMarks()
 	{
 		int[][] glyphs = {
@@ -121,5 +141,49 @@ public class SettingRuleTests
 		Assert.Equal( 2, font.LineDiv( "ABAB", 25 ) );
 		Assert.Equal( 1, font.LineDiv( "AB、B", 25 ) );
 		Assert.Equal( -1, font.LineDiv( "AB", 5 ) );
+	}
+
+	[Fact]
+	public void IndicatorDrawsNothingBeforeItsFirstPrint()
+	{
+		var indicator = new MIndicator( new MFont( (XTexture)null, new[] { new[] { 'A', 0, 0, 10, 20, 0, 2 } }, 0 ) );
+		indicator.Draw();
+	}
+
+	static float[] RunLefts( ManualTask manual, string line )
+	{
+		var objects = (IList)typeof( ManualTask ).GetField( "mObj", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( manual );
+		int first = objects.Count;
+		typeof( ManualTask ).GetMethod( "SetString", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( manual, new object[] { line, new Vector2( 16, 72 ) } );
+		var lefts = new float[objects.Count - first];
+		for( int i = 0; i < lefts.Length; i++ ) {
+			object o = objects[first + i];
+			lefts[i] = ( (Vector2)o.GetType().GetField( "coord" ).GetValue( o ) ).X;
+		}
+		return lefts;
+	}
+
+	[Fact]
+	public void ManualCentresEachLineAsAWholeAcrossColourRunsAndWraps()
+	{
+		Globals.graphics = new Sce.PlayStation.Core.Graphics.GraphicsContext();
+		Globals.screenSize = new Vector2( 960, 544 );
+		Globals.spriteBatch = new Microsoft.Xna.Framework.Graphics.SpriteBatch( Globals.graphics );
+		SpriteLoader.Textures = new XTexture[(int)Identifiers.TextureId.WG_TEX_NUM];
+		ManualTask.Init();
+		var manual = new ManualTask();
+		var font = (MFont)typeof( ManualTask ).GetField( "mFont", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( manual );
+
+		float whole = RunLefts( manual, "$CENTER$012345" )[0];
+		float[] runs = RunLefts( manual, "$CENTER$01#{23#}45" );
+		Assert.Equal( new[] { whole, whole + font.Size( "01" ).X, whole + font.Size( "0123" ).X }, runs );
+
+		string text = "";
+		for( int i = 0; i < 10; i++ ) text += "0123456789";
+		float[] lines = RunLefts( manual, "$CENTER$" + text );
+		int split = font.LineDiv( text, 760 );
+		float centre = whole + font.Size( "012345" ).X / 2;
+		Assert.Equal( centre, lines[0] + font.Size( text.Substring( 0, split ) ).X / 2, 3 );
+		Assert.Equal( centre, lines[1] + font.Size( text.Substring( split ) ).X / 2, 3 );
 	}
 }

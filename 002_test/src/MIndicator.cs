@@ -11,7 +11,7 @@ using Microsoft.Xna.Framework.Graphics;
 /// </summary>
 internal class MIndicator:MView {
 	MFont mFont;
-	string mString;
+	string mString = "";
 
 	public MIndicator( MFont font ) {
 		mFont = font;
@@ -33,9 +33,8 @@ internal class MIndicator:MView {
 		int h = mFont.BaseSize;
 		int w = h;
 		int cw = 0;
-		// This measures mString, not the argument str.
-		for( int i = 0; i < mString.Length; i++ ) {
-			switch( mString[ i ] ) {
+		for( int i = 0; i < str.Length; i++ ) {
+			switch( str[ i ] ) {
 				case ' ':
 					cw += h / 2;
 					break;
@@ -48,7 +47,7 @@ internal class MIndicator:MView {
 					w = h;
 					break;
 				default:
-					int[] cr = mFont.GetRect( mString[ i ] );
+					int[] cr = mFont.GetRect( str[ i ] );
 					if( cr != null ) {
 						cw += cr[ 3 ];
 						if( cw > ret.X ) {
@@ -84,14 +83,14 @@ internal class MIndicator:MView {
 		for( int i = 0; i < mString.Length; i++ ) {
 			switch( mString[ i ] ) {
 				case ' ':
-					draw.X += h / 2;
+					draw.X += h / 2 * mScale.x;
 					break;
 				case '\u3000':
-					draw.X += h;
+					draw.X += h * mScale.x;
 					break;
 				case '\n':
 					draw.X = mCoord.x;
-					draw.Y += h;
+					draw.Y += h * mScale.y;
 					break;
 				default:
 					int[] cr = mFont.GetRect( mString[ i ] );
@@ -103,7 +102,7 @@ internal class MIndicator:MView {
 							cr[ 4 ] );
 
 						// The origin's negative y offset moves each glyph down by its table
-						// offset; the pen advances by the unscaled glyph width.
+						// offset; the pen advances by the scaled glyph width.
 						Globals.spriteBatch.Draw( mFont.Tex.Texture(),
 											draw,
 											r,
@@ -113,7 +112,7 @@ internal class MIndicator:MView {
 											new Vector2( mScale.x, mScale.y ),
 											Microsoft.Xna.Framework.Graphics.SpriteEffects.None,
 											0 );
-						draw.X += r.Width;
+						draw.X += r.Width * mScale.x;
 					}
 					break;
 			}

@@ -154,6 +154,9 @@ internal class MPVorbis {
 			mBGMPlayer.Dispose();
 			mBGMPlayer = null;
 		}
+		if (mCue != null && mCue.IsPlaying) {
+			mCue.Stop(AudioStopOptions.Immediate);
+		}
 	}
 	
 	public static bool IsPlaying() {

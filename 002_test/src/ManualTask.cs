@@ -346,6 +346,8 @@ class ManualTask : XProcess
         int mode = -1; // -1で左寄せ、0で中央寄せ
 
         float lineWidth = 0;
+        // この行の最初のオブジェクト
+        int lineStart = mObj.Count;
 
         // 改行幅取得に用いる
         Vector2 size = new Vector2(0, 0);
@@ -436,20 +438,26 @@ class ManualTask : XProcess
                 {
                 default: newStr = buffer.Substring(0, newlineIndex); break;
                 case 0: newStr = buffer; break;
-                case -1: size.X = 0; size.Y += mLineHeight; continue;
+                case -1: size.X = 0; size.Y += mLineHeight; lineWidth = 0; lineStart = mObj.Count; continue;
                 }
 
                 Vector2 pos = size + offset;
                 Vector2 size2 = mFont.Size(newStr);
-                // lineWidth is never reset within a call, so centring uses the total width of all
-                // runs placed so far in this string.
+                // lineWidth is the width of the runs placed so far on this line.
                 lineWidth += size2.X;
                 if (mode == 0)
                 {
                     // When centring, the screen-centre position is computed and the OFFSET_X that
-                    // ObjStruct adds is taken back out, so the run ends up centred on the real
-                    // screen.
-                    pos.X = Globals.screenSize.X / 2 - lineWidth / 2 - Globals.spriteBatch.Offset.X - OFFSET_X;
+                    // ObjStruct adds is taken back out, so the line ends up centred on the real
+                    // screen. The run follows the earlier runs of the line, which move left by
+                    // half its width.
+                    pos.X = Globals.screenSize.X / 2 - lineWidth / 2 - Globals.spriteBatch.Offset.X - OFFSET_X + size.X;
+                    for (int j = lineStart; j < mObj.Count; j++)
+                    {
+                        ObjStruct o = mObj[j];
+                        o.coord.X -= size2.X / 2;
+                        mObj[j] = o;
+                    }
                 }
                 ManualIndicator indicator = new ManualIndicator(mFont);
                 indicator.Print(newStr);
@@ -464,6 +472,8 @@ class ManualTask : XProcess
                 {
                     size.X = 0;
                     size.Y += mLineHeight;
+                    lineWidth = 0;
+                    lineStart = mObj.Count;
                 }
                 else
                 {

@@ -122,6 +122,7 @@ class WGAnchor : EcoBehave {
             Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_RETURN;
             mPresBehave = (int)WG_ANCHOR_BEHAVE.WG_ANCHOR_BEHAVE_RETURN;
             mPGrip.wgAnchorState = WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_RETURN;
+            mPV = VectorMath2.Zero();
         }
         //引っかかりのチェック
         uint hvName;

@@ -170,10 +170,9 @@ abstract class XInput : XTask, IVSync
 	private Vector2 StickCalc(ref Vector2 v, float a)
 	{
 		float r = v.X * v.X + v.Y * v.Y;
-		// Compares the squared length with a, not a squared, and does not clamp the result, so it
-		// differs from XInputMan.CalcStick.
-		if (r > a) {
-			float t = (r - a) / (1.0f - a);
+		if (r > a * a) {
+			r = (float)System.Math.Sqrt(r);
+			float t = (r - a) / (1.0f - a); if (t > 1) { t = 1; }
 			float angle = (float)System.Math.Atan2(v.Y, v.X);
 			return new Vector2((float)System.Math.Cos(angle) * t, (float)System.Math.Sin(angle) * t);
 		} else {
