@@ -205,8 +205,10 @@ class WGPlayer : EcoBehave, IENDamaged {
 		ECvec	tP;
 		tP = mPGrip.wgPP;
 		CalcConnectChain(ref tP);
+		mPGrip.wgPP = tP;
 		tP = mCGrip.wgP;
 		CalcConnectChain(ref tP);
+		mCGrip.wgP = tP;
 
 		mDamage	= false;
 		mDamageCt	= 0;
@@ -546,6 +548,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 			mPGrip.wgRelease	= false;
 			anchor	= new WGAnchor(mPGrip, mP, r, mCGrip);
 
+			if(mPrevGrip != null) EcoScratch.esRelease(mPrevGrip);
 			mPrevGrip	= anchor.wgGetPrevPGrip();
 			EcoScratch.esRetain(mPrevGrip);
 
