@@ -33,8 +33,8 @@ namespace Microsoft.Xna.Framework.XnaInput
 
 		public static GamePadState GetState( PlayerIndex playerIndex, GamePadDeadZone deadZoneMode ) 
 		{
-			// The dead-zone overload ignores its input and returns an all-default state.
-			return default(GamePadState);
+			// The sticks read zero here, so the dead zone leaves the state as it is.
+			return GetState( playerIndex );
 		}
 
 		public static bool SetVibration( PlayerIndex playerIndex, float leftMotor, float rightMotor ) 
