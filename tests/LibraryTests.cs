@@ -203,11 +203,11 @@ public class XnaShimTests
 		FieldInfo held = typeof( Sce.PlayStation.Core.Input.GamePad ).GetField( "sHeld", BindingFlags.NonPublic | BindingFlags.Static );
 		held.SetValue( null, Sce.PlayStation.Core.Input.GamePadButtons.Circle | Sce.PlayStation.Core.Input.GamePadButtons.Up );
 		try {
-			var state = Microsoft.Xna.Framework.XnaInput.GamePad.GetState( Microsoft.Xna.Framework.PlayerIndex.One );
-			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Pressed, state.Buttons.B );
-			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Released, state.Buttons.A );
-			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Pressed, state.DPad.Up );
-			Assert.Equal( Microsoft.Xna.Framework.XnaInput.ButtonState.Released, state.DPad.Down );
+			var state = Microsoft.Xna.Framework.Input.GamePad.GetState( Microsoft.Xna.Framework.PlayerIndex.One );
+			Assert.Equal( Microsoft.Xna.Framework.Input.ButtonState.Pressed, state.Buttons.B );
+			Assert.Equal( Microsoft.Xna.Framework.Input.ButtonState.Released, state.Buttons.A );
+			Assert.Equal( Microsoft.Xna.Framework.Input.ButtonState.Pressed, state.DPad.Up );
+			Assert.Equal( Microsoft.Xna.Framework.Input.ButtonState.Released, state.DPad.Down );
 		} finally {
 			held.SetValue( null, (Sce.PlayStation.Core.Input.GamePadButtons)0 );
 		}

@@ -1,6 +1,6 @@
 using System;
 
-namespace Microsoft.Xna.Framework.XnaInput
+namespace Microsoft.Xna.Framework.Input
 {
 	internal class Input
 	{

@@ -1,4 +1,4 @@
-namespace Microsoft.Xna.Framework.XnaInput {
+namespace Microsoft.Xna.Framework.Input {
 	/// <summary>
 	/// Pressed means the button is currently held down.
 	/// </summary>

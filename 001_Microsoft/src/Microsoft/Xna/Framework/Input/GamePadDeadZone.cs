@@ -1,4 +1,4 @@
-namespace Microsoft.Xna.Framework.XnaInput {
+namespace Microsoft.Xna.Framework.Input {
 	/// <summary>
 	/// How stick input near the centre is filtered.
 	/// </summary>
