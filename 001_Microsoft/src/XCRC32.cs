@@ -12,7 +12,7 @@ public class XCRC32
 		uint sum = uint.MaxValue;
 
 		for ( int i = 0; i < data.Length; i++ ){
-			sum ^= (uint)data[i];
+			sum ^= data[i];
 
 			for ( int j = 0; j < 8; j++ ){
 				if ( (sum & 1) != 0 ) {

@@ -43,12 +43,12 @@ class DeflateStream
 				CoderPropID.MatchFinder,
 				CoderPropID.EndMarker
 			};
-		object[] properties = { (Int32)(dicSize),
-					  (Int32)(posStateBits),
-					  (Int32)(litContextBits),
-					  (Int32)(litPosBits),
-					  (Int32)(algorithm),
-					  (Int32)(numFastBytes),
+		object[] properties = { dicSize,
+					  posStateBits,
+					  litContextBits,
+					  litPosBits,
+					  algorithm,
+					  numFastBytes,
 					  mf,
 					  eos };
 
@@ -59,7 +59,7 @@ class DeflateStream
 		encoder.WriteCoderProperties(mStream);
 		var inStream = new MemoryStream();
 		inStream.Write(array, offset, count);
-		inStream.Seek(0, 0);
+		inStream.Seek(0, SeekOrigin.Begin);
 		Int64 fileSize = inStream.Length;
 		// Writes the size as 8 little-endian bytes, e.g. 300 gives 2C 01 00 00 00 00 00 00.
 		for (int i = 0; i < 8; i++)
@@ -99,7 +99,7 @@ public class XCompless
 			// fR[Uǂݎ.
 			byte[] properties = new byte[ 5 ];
 			// A short header is not rejected; decoding goes on with whatever bytes were read.
-			if( !( msIn.Read( properties, 0, 5 ) == 5 ) ) { }
+			msIn.Read( properties, 0, 5 );
 
 			var decoder = new SevenZip.Compression.LZMA.Decoder();
 			decoder.SetDecoderProperties( properties );

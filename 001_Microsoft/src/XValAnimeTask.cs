@@ -36,7 +36,7 @@ public class ValAnimeTaskFloat : XTask
 			mVar.Val = mEd;
 			Exit();
 		} else {
-			mVar.Val = XEtc.TimeToValFloat((float)mTime / (float)mTimeAll, mSt, mEd, mPow, false);
+			mVar.Val = XEtc.TimeToValFloat((float)mTime / mTimeAll, mSt, mEd, mPow, false);
 		}
 	}
 }
@@ -74,7 +74,7 @@ public class ValAnimeTaskColor : XTask
 			// Channels are interpolated as 0..1 floats in Vector4 and rebuilt into a Color.
 			Vector4 s = mSt.ToVector4();
 			Vector4 e = mEd.ToVector4();
-			float t = (float)mTime / (float)mTimeAll;
+			float t = (float)mTime / mTimeAll;
 
 			mVar.Val = new Microsoft.Xna.Framework.Graphics.Color (XEtc.TimeToValFloat(t, s.X, e.X, mPow, false),
 																   XEtc.TimeToValFloat(t, s.Y, e.Y, mPow, false),
@@ -115,7 +115,7 @@ public class ValAnimeTaskVector3 : XTask
 			Exit ();
 		} else {
 			// Eases t once and then lerps, so every component follows the same curve.
-			float t = XEtc.TimeToValFloat((float)mTime / (float)mTimeAll, 0, 1, mPow, false);
+			float t = XEtc.TimeToValFloat((float)mTime / mTimeAll, 0, 1, mPow, false);
 			mVar.Val = Vector3.Lerp(mSt, mEd, t);
 		}
 	}
@@ -145,7 +145,7 @@ public class ValAnimeTaskF32 : XTask
 			Exit();
 		} else {
 			// Linear only, with no pow.
-			mVar.Val = mSt + (mEd - mSt) * (float)mTime / (float)mTimeAll;
+			mVar.Val = mSt + (mEd - mSt) * (float)mTime / mTimeAll;
 		}
 	}
 }
@@ -174,7 +174,7 @@ class ValAnimeTask : XTask
 			Exit();
 		} else {
 			// The stored value is a boxed float, so readers must unbox it as float.
-			mVar.Val = mSt + (mEd - mSt) * (float)mTime / (float)mTimeAll;
+			mVar.Val = mSt + (mEd - mSt) * (float)mTime / mTimeAll;
 		}
 	}
 }
@@ -204,8 +204,8 @@ public class ValAnimeTaskMPoint : XTask
 			Exit();
 		} else {
 			// Linear per axis, as in ValAnimeTaskF32.
-			mVar.X = mSt.X + (mEd.X - mSt.X) * (float)mTime / (float)mTimeAll;
-			mVar.Y = mSt.Y + (mEd.Y - mSt.Y) * (float)mTime / (float)mTimeAll;
+			mVar.X = mSt.X + (mEd.X - mSt.X) * (float)mTime / mTimeAll;
+			mVar.Y = mSt.Y + (mEd.Y - mSt.Y) * (float)mTime / mTimeAll;
 		}
 	}
 }

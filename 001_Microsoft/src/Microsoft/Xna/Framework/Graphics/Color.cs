@@ -39,7 +39,7 @@ namespace Microsoft.Xna.Framework.Graphics {
 
         public Vector4 ToVector4() {
             // Converts back to 0 to 1, so 127 becomes about 0.498.
-            return new Vector4( (float)R / 255.0f, (float)G / 255.0f, (float)B / 255.0f, (float)A / 255.0f );
+            return new Vector4( R / 255.0f, G / 255.0f, B / 255.0f, A / 255.0f );
         }
     }
 }

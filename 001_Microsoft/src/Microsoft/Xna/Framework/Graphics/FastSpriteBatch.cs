@@ -38,7 +38,7 @@ namespace Microsoft.Xna.Framework.Graphics
 			if (sColorCvt == null) {
 				sColorCvt = new float[256];
 				for( int n = 0; n < 256; n++ ) {
-					sColorCvt[n] = (float)n / 255.0f;
+					sColorCvt[n] = n / 255.0f;
 				}
 			}
 		}
@@ -171,15 +171,14 @@ namespace Microsoft.Xna.Framework.Graphics
 				// 8 UV floats per quad. Vertex order is top-left, bottom-left, top-right,
 				// bottom-right, which matches the index pattern.
 				int i2 = mIndex<<3;
-				float u;
-				mBuffer.texCoord[i2+0] = u = cell.tu0;
-				mBuffer.texCoord[i2+2] = u = cell.tu0;
-				mBuffer.texCoord[i2+4] = u = cell.tu1;
-				mBuffer.texCoord[i2+6] = u = cell.tu1;
-				mBuffer.texCoord[i2+1] = u = cell.tv0;
-				mBuffer.texCoord[i2+3] = u = cell.tv1;
-				mBuffer.texCoord[i2+5] = u = cell.tv0;
-				mBuffer.texCoord[i2+7] = u = cell.tv1;
+				mBuffer.texCoord[i2+0] = cell.tu0;
+				mBuffer.texCoord[i2+2] = cell.tu0;
+				mBuffer.texCoord[i2+4] = cell.tu1;
+				mBuffer.texCoord[i2+6] = cell.tu1;
+				mBuffer.texCoord[i2+1] = cell.tv0;
+				mBuffer.texCoord[i2+3] = cell.tv1;
+				mBuffer.texCoord[i2+5] = cell.tv0;
+				mBuffer.texCoord[i2+7] = cell.tv1;
 			}
 			{// vertex
 				// 12 vertex floats per quad (4 vertices × xyz).
@@ -193,8 +192,7 @@ namespace Microsoft.Xna.Framework.Graphics
 				mBuffer.vertex[i3+ 6] = mBuffer.vertex[i3+ 9] = x + cell.w * scale;
 				mBuffer.vertex[i3+ 1] = mBuffer.vertex[i3+ 7] = y;
 				mBuffer.vertex[i3+ 4] = mBuffer.vertex[i3+10] = y + cell.h * scale;
-				float zu;
-				mBuffer.vertex[i3+ 2] = mBuffer.vertex[i3+ 5] = mBuffer.vertex[i3+ 8] = mBuffer.vertex[i3+11] = zu = z;
+				mBuffer.vertex[i3+ 2] = mBuffer.vertex[i3+ 5] = mBuffer.vertex[i3+ 8] = mBuffer.vertex[i3+11] = z;
 			}
 
 			{// color
@@ -237,20 +235,19 @@ namespace Microsoft.Xna.Framework.Graphics
 				int i2 = mIndex<<3;
 				// UVs are normalized by the texture size; a srcRect.X of 64 on a 256-wide texture
 				// gives u=0.25.
-				float pu0 = (float)srcRect.X/(float)texture.Width;
-				float pu1 = (float)(srcRect.X+srcRect.Width)/(float)texture.Width;
-				float pv0 = (float)srcRect.Y/(float)texture.Height;
-				float pv1 = (float)(srcRect.Y+srcRect.Height)/(float)texture.Height;
+				float pu0 = (float)srcRect.X/texture.Width;
+				float pu1 = (float)(srcRect.X+srcRect.Width)/texture.Width;
+				float pv0 = (float)srcRect.Y/texture.Height;
+				float pv1 = (float)(srcRect.Y+srcRect.Height)/texture.Height;
 
-				float u;
-				mBuffer.texCoord[i2+0] = u = pu0;
-				mBuffer.texCoord[i2+2] = u = pu0;
-				mBuffer.texCoord[i2+4] = u = pu1;
-				mBuffer.texCoord[i2+6] = u = pu1;
-				mBuffer.texCoord[i2+1] = u = pv0;
-				mBuffer.texCoord[i2+3] = u = pv1;
-				mBuffer.texCoord[i2+5] = u = pv0;
-				mBuffer.texCoord[i2+7] = u = pv1;
+				mBuffer.texCoord[i2+0] = pu0;
+				mBuffer.texCoord[i2+2] = pu0;
+				mBuffer.texCoord[i2+4] = pu1;
+				mBuffer.texCoord[i2+6] = pu1;
+				mBuffer.texCoord[i2+1] = pv0;
+				mBuffer.texCoord[i2+3] = pv1;
+				mBuffer.texCoord[i2+5] = pv0;
+				mBuffer.texCoord[i2+7] = pv1;
 			}
 			{// vertex
 				int i3 = mIndex*12;
@@ -259,14 +256,12 @@ namespace Microsoft.Xna.Framework.Graphics
 				float	xa = position.X - ox;
 				float	ya = position.Y - oy;
 
-				float yu;
-				mBuffer.vertex[i3+ 0] = mBuffer.vertex[i3+ 3] = yu = xa;
+				mBuffer.vertex[i3+ 0] = mBuffer.vertex[i3+ 3] = xa;
 				// The quad size is the source rectangle scaled, independent of the texture size.
-				mBuffer.vertex[i3+ 6] = mBuffer.vertex[i3+ 9] = yu = xa + srcRect.Width * scale.X;
-				mBuffer.vertex[i3+ 1] = mBuffer.vertex[i3+ 7] = yu = ya;
-				mBuffer.vertex[i3+ 4] = mBuffer.vertex[i3+10] = yu = ya + srcRect.Height * scale.Y;
-				float zu;
-				mBuffer.vertex[i3+ 2] = mBuffer.vertex[i3+ 5] = mBuffer.vertex[i3+ 8] = mBuffer.vertex[i3+11] = zu = layerDepth;
+				mBuffer.vertex[i3+ 6] = mBuffer.vertex[i3+ 9] = xa + srcRect.Width * scale.X;
+				mBuffer.vertex[i3+ 1] = mBuffer.vertex[i3+ 7] = ya;
+				mBuffer.vertex[i3+ 4] = mBuffer.vertex[i3+10] = ya + srcRect.Height * scale.Y;
+				mBuffer.vertex[i3+ 2] = mBuffer.vertex[i3+ 5] = mBuffer.vertex[i3+ 8] = mBuffer.vertex[i3+11] = layerDepth;
 			}
 
 			{// color
@@ -316,32 +311,31 @@ namespace Microsoft.Xna.Framework.Graphics
 				// Mirroring swaps the UV ends rather than moving the vertices, so the quad's
 				// position stays the same.
 				if ((effects & SpriteEffects.FlipHorizontally) != 0 ) {
-					pu1 = (float)srcRect.X/(float)texture.Width;
-					pu0 = (float)(srcRect.X+srcRect.Width)/(float)texture.Width;
+					pu1 = (float)srcRect.X/texture.Width;
+					pu0 = (float)(srcRect.X+srcRect.Width)/texture.Width;
 				} else {
-					pu0 = (float)srcRect.X/(float)texture.Width;
-					pu1 = (float)(srcRect.X+srcRect.Width)/(float)texture.Width;
+					pu0 = (float)srcRect.X/texture.Width;
+					pu1 = (float)(srcRect.X+srcRect.Width)/texture.Width;
 				}
 
 				float pv0;
 				float pv1;
 				if ((effects & SpriteEffects.FlipVertically) != 0 ) {
-					pv1 = (float)srcRect.Y/(float)texture.Height;
-					pv0 = (float)(srcRect.Y+srcRect.Height)/(float)texture.Height;
+					pv1 = (float)srcRect.Y/texture.Height;
+					pv0 = (float)(srcRect.Y+srcRect.Height)/texture.Height;
 				} else {
-					pv0 = (float)srcRect.Y/(float)texture.Height;
-					pv1 = (float)(srcRect.Y+srcRect.Height)/(float)texture.Height;
+					pv0 = (float)srcRect.Y/texture.Height;
+					pv1 = (float)(srcRect.Y+srcRect.Height)/texture.Height;
 				}
 
-				float u;
-				mBuffer.texCoord[i2+0] = u = pu0;
-				mBuffer.texCoord[i2+2] = u = pu0;
-				mBuffer.texCoord[i2+4] = u = pu1;
-				mBuffer.texCoord[i2+6] = u = pu1;
-				mBuffer.texCoord[i2+1] = u = pv0;
-				mBuffer.texCoord[i2+3] = u = pv1;
-				mBuffer.texCoord[i2+5] = u = pv0;
-				mBuffer.texCoord[i2+7] = u = pv1;
+				mBuffer.texCoord[i2+0] = pu0;
+				mBuffer.texCoord[i2+2] = pu0;
+				mBuffer.texCoord[i2+4] = pu1;
+				mBuffer.texCoord[i2+6] = pu1;
+				mBuffer.texCoord[i2+1] = pv0;
+				mBuffer.texCoord[i2+3] = pv1;
+				mBuffer.texCoord[i2+5] = pv0;
+				mBuffer.texCoord[i2+7] = pv1;
 			}
 			{// vertex
 				int i3 = mIndex*12;
@@ -355,37 +349,35 @@ namespace Microsoft.Xna.Framework.Graphics
 					float oy2 = srcRect.Height * scale.Y - oy;
 					float sin_w = FMath.Sin(rotation);
 					float cos_w = FMath.Cos(rotation);
-					float cosx = -ox * cos_w + position.X;
-					float cosx2 = -ox * sin_w + position.Y;
-					float cosy =  oy * sin_w;
-					float cosy2 =  oy * cos_w;
-					float nox2 = ox2 * sin_w + position.Y;
-					float nox3 = ox2 * cos_w + position.X;
-					float noy2 = oy2 * sin_w;
-					float noy3 = oy2 * cos_w;
-					mBuffer.vertex[i3   ] = cosx + cosy;
-					mBuffer.vertex[i3+ 1] = cosx2 - cosy2;
-					mBuffer.vertex[i3+ 3] = cosx - noy2;
-					mBuffer.vertex[i3+ 4] = cosx2 + noy3;
-					mBuffer.vertex[i3+ 6] = nox3 + cosy;
-					mBuffer.vertex[i3+ 7] = nox2 - cosy2;
-					mBuffer.vertex[i3+ 9] = nox3 - noy2;
-					mBuffer.vertex[i3+10] = nox2 + noy3;
+					float leftX = -ox * cos_w + position.X;
+					float leftY = -ox * sin_w + position.Y;
+					float topSin =  oy * sin_w;
+					float topCos =  oy * cos_w;
+					float rightY = ox2 * sin_w + position.Y;
+					float rightX = ox2 * cos_w + position.X;
+					float bottomSin = oy2 * sin_w;
+					float bottomCos = oy2 * cos_w;
+					mBuffer.vertex[i3   ] = leftX + topSin;
+					mBuffer.vertex[i3+ 1] = leftY - topCos;
+					mBuffer.vertex[i3+ 3] = leftX - bottomSin;
+					mBuffer.vertex[i3+ 4] = leftY + bottomCos;
+					mBuffer.vertex[i3+ 6] = rightX + topSin;
+					mBuffer.vertex[i3+ 7] = rightY - topCos;
+					mBuffer.vertex[i3+ 9] = rightX - bottomSin;
+					mBuffer.vertex[i3+10] = rightY + bottomCos;
 				} else {
 					float xa = position.X - ox;
 					float ya = position.Y - oy;
 
-					float yu;
 					// With no rotation this takes the cheaper axis-aligned path, using the same
 					// corner layout as the other overloads.
-					mBuffer.vertex[i3+ 0] = mBuffer.vertex[i3+ 3] = yu = xa;
-					mBuffer.vertex[i3+ 6] = mBuffer.vertex[i3+ 9] = yu = xa + srcRect.Width * scale.X;
-					mBuffer.vertex[i3+ 1] = mBuffer.vertex[i3+ 7] = yu = ya;
-					mBuffer.vertex[i3+ 4] = mBuffer.vertex[i3+10] = yu = ya + srcRect.Height * scale.Y;
+					mBuffer.vertex[i3+ 0] = mBuffer.vertex[i3+ 3] = xa;
+					mBuffer.vertex[i3+ 6] = mBuffer.vertex[i3+ 9] = xa + srcRect.Width * scale.X;
+					mBuffer.vertex[i3+ 1] = mBuffer.vertex[i3+ 7] = ya;
+					mBuffer.vertex[i3+ 4] = mBuffer.vertex[i3+10] = ya + srcRect.Height * scale.Y;
 				}
 
-				float zu;
-				mBuffer.vertex[i3+ 2] = mBuffer.vertex[i3+ 5] = mBuffer.vertex[i3+ 8] = mBuffer.vertex[i3+11] = zu = layerDepth;
+				mBuffer.vertex[i3+ 2] = mBuffer.vertex[i3+ 5] = mBuffer.vertex[i3+ 8] = mBuffer.vertex[i3+11] = layerDepth;
 			}
 
 			{// color

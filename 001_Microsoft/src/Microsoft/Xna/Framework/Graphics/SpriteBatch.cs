@@ -213,17 +213,17 @@ namespace Microsoft.Xna.Framework.Graphics
 			// Twelve position floats per sprite, xyz for the same four corners as the UVs.
 			idx = mIndex * 12;
 			float[] vtx = mBuffer.vertex;
-			vtx[	idx +  0	] = t = x;
-			vtx[	idx +  3	] = t = x;
-			vtx[	idx +  6	] = t = x + cell.w * scale;
-			vtx[	idx +  9	] = t = x + cell.w * scale;
+			vtx[	idx +  0	] = x;
+			vtx[	idx +  3	] = x;
+			vtx[	idx +  6	] = x + cell.w * scale;
+			vtx[	idx +  9	] = x + cell.w * scale;
 
-			vtx[	idx +  1	] = t = y;
-			vtx[	idx +  4	] = t = y + cell.h * scale;
-			vtx[	idx +  7	] = t = y;
-			vtx[	idx + 10	] = t = y + cell.h * scale;
+			vtx[	idx +  1	] = y;
+			vtx[	idx +  4	] = y + cell.h * scale;
+			vtx[	idx +  7	] = y;
+			vtx[	idx + 10	] = y + cell.h * scale;
 
-			vtx[	idx +  2	] = vtx[ idx +  5 ] = vtx[ idx +  8 ] = vtx[ idx + 11 ] = t = z;	// z
+			vtx[	idx +  2	] = vtx[ idx +  5 ] = vtx[ idx +  8 ] = vtx[ idx + 11 ] = z;	// z
 
 			//--------------------
 			// Jener㏸
@@ -297,17 +297,17 @@ namespace Microsoft.Xna.Framework.Graphics
 
 			idx = mIndex * 12;
 			float[] vtx = mBuffer.vertex;
-			vtx[	idx +  0	] = t = x;
-			vtx[	idx +  3	] = t = x;
-			vtx[	idx +  6	] = t = x + srcRect.Width * scale.X;
-			vtx[	idx +  9	] = t = x + srcRect.Width * scale.X;
+			vtx[	idx +  0	] = x;
+			vtx[	idx +  3	] = x;
+			vtx[	idx +  6	] = x + srcRect.Width * scale.X;
+			vtx[	idx +  9	] = x + srcRect.Width * scale.X;
 
-			vtx[	idx +  1	] = t = y;
-			vtx[	idx +  4	] = t = y + srcRect.Height * scale.Y;
-			vtx[	idx +  7	] = t = y;
-			vtx[	idx + 10	] = t = y + srcRect.Height * scale.Y;
+			vtx[	idx +  1	] = y;
+			vtx[	idx +  4	] = y + srcRect.Height * scale.Y;
+			vtx[	idx +  7	] = y;
+			vtx[	idx + 10	] = y + srcRect.Height * scale.Y;
 
-			vtx[	idx +  2	] = vtx[ idx +  5 ] = vtx[ idx +  8 ] = vtx[ idx + 11 ] = t = layerDepth;	// z
+			vtx[	idx +  2	] = vtx[ idx +  5 ] = vtx[ idx +  8 ] = vtx[ idx + 11 ] = layerDepth;	// z
 
 			//--------------------
 			// Jener㏸
@@ -417,51 +417,50 @@ namespace Microsoft.Xna.Framework.Graphics
 				float cxx = srcRect.Width * scale.X - cx;
 				float cyy = srcRect.Height * scale.Y - cy;
 
-				float rx, ry;
-				ry = FMath.Sin( rotation );
-				rx = FMath.Cos( rotation );
+				float cos, sin;
+				sin = FMath.Sin( rotation );
+				cos = FMath.Cos( rotation );
 
 				// Rotates each corner offset about the pivot, x' = x*cos - y*sin and y' = x*sin +
 				// y*cos, then adds the position.
-				float px0 = -cx * rx + position.X;
-				float my0 = cy * ry;
-				float py0 = -cx * ry + position.Y;
-				float mx0 = cy * rx;
+				float leftX = -cx * cos + position.X;
+				float topSin = cy * sin;
+				float leftY = -cx * sin + position.Y;
+				float topCos = cy * cos;
 
-				float py1 = cyy * ry;
-				float my1 = cyy * rx;
+				float bottomSin = cyy * sin;
+				float bottomCos = cyy * cos;
 
-				float px2 = cxx * rx + position.X;
-				float py2 = cxx * ry + position.Y;
+				float rightX = cxx * cos + position.X;
+				float rightY = cxx * sin + position.Y;
 
-				vtx[	idx +  0	] = px0 +my0;
-				vtx[	idx +  1	] = py0 -mx0;
-				vtx[	idx +  3	] = px0 -py1;
-				vtx[	idx +  4	] = py0 +my1;
+				vtx[	idx +  0	] = leftX +topSin;
+				vtx[	idx +  1	] = leftY -topCos;
+				vtx[	idx +  3	] = leftX -bottomSin;
+				vtx[	idx +  4	] = leftY +bottomCos;
 
-				vtx[	idx +  6	] = px2 +my0;
-				vtx[	idx +  7	] = py2 -mx0;
-				vtx[	idx +  9	] = px2 -py1;
-				vtx[	idx + 10	] = py2 +my1;
+				vtx[	idx +  6	] = rightX +topSin;
+				vtx[	idx +  7	] = rightY -topCos;
+				vtx[	idx +  9	] = rightX -bottomSin;
+				vtx[	idx + 10	] = rightY +bottomCos;
 			}
 			else
 			{
 				float x = position.X - cx;
 				float y = position.Y - cy;
 
-				float[] vertex = mBuffer.vertex;
-				vertex[	idx +  0	] = t = x;
-				vertex[	idx +  3	] = t = x;
-				vertex[	idx +  6	] = t = x + srcRect.Width * scale.X;
-				vertex[	idx +  9	] = t = x + srcRect.Width * scale.X;
+				vtx[	idx +  0	] = x;
+				vtx[	idx +  3	] = x;
+				vtx[	idx +  6	] = x + srcRect.Width * scale.X;
+				vtx[	idx +  9	] = x + srcRect.Width * scale.X;
 
-				vertex[	idx +  1	] = t = y;
-				vertex[	idx +  4	] = t = y + srcRect.Height * scale.Y;
-				vertex[	idx +  7	] = t = y;
-				vertex[	idx + 10	] = t = y + srcRect.Height * scale.Y;
+				vtx[	idx +  1	] = y;
+				vtx[	idx +  4	] = y + srcRect.Height * scale.Y;
+				vtx[	idx +  7	] = y;
+				vtx[	idx + 10	] = y + srcRect.Height * scale.Y;
 			}
 
-			vtx[	idx +  2	] = vtx[ idx +  5 ] = vtx[ idx +  8 ] = vtx[ idx + 11 ] = t = layerDepth;	// z
+			vtx[	idx +  2	] = vtx[ idx +  5 ] = vtx[ idx +  8 ] = vtx[ idx + 11 ] = layerDepth;	// z
 
 			//--------------------
 			// Jener㏸
