@@ -81,11 +81,11 @@ abstract class EcoEngine
 	{
 		// Runs behave slots 0 to 31 in ascending order, so a lower slot always updates before a
 		// higher one in the same frame.
-		for( int i = 0; i < 32; i++ ) EcoBehave.ebBehaveEcoBehave( i );
+		for( int i = 0; i < (int)EcoBehave.EBbehavior.EB_NUMBER_OF_BEHAVIOR; i++ ) EcoBehave.ebBehaveEcoBehave( i );
 	}
 	public void eeProcessBehaved()
 	{
-		for( int i = 0; i < 32; i++ ) EcoBehave.ebBehavedEcoBehave( i );
+		for( int i = 0; i < (int)EcoBehave.EBbehavior.EB_NUMBER_OF_BEHAVIOR; i++ ) EcoBehave.ebBehavedEcoBehave( i );
 	}
 	public void eeProcessInteract()
 	{

@@ -6,7 +6,7 @@ using Vec2 = Sce.PlayStation.Core.Vector2;
 /// play one back.
 /// </summary>
 class EcoInput {
-    private Microsoft.Xna.Framework.PlayerIndex mInuptIndex = Microsoft.Xna.Framework.PlayerIndex.One;
+    private Microsoft.Xna.Framework.PlayerIndex mInputIndex = Microsoft.Xna.Framework.PlayerIndex.One;
     /// <summary>
     /// One uint per frame, so recording stops after 262144 frames.
     /// </summary>
@@ -166,10 +166,10 @@ class EcoInput {
     public void eiSetRecMode(bool a) { mRecMode = a; }
     public uint[] eiReplayBuffer() { return mRepBuf; }
 
-    public Microsoft.Xna.Framework.PlayerIndex InuptIndex
+    public Microsoft.Xna.Framework.PlayerIndex InputIndex
     {
-        get { return mInuptIndex; }
-        set { mInuptIndex = value; }
+        get { return mInputIndex; }
+        set { mInputIndex = value; }
     }
 }
 

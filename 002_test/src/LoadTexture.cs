@@ -7,7 +7,7 @@ class LoadTexture : XProcess {
   int mPhase;
   string mFile;
   byte[] mData;
-  public Sce.PlayStation.Core.Graphics.Texture2D Texutre { get { return mTex;}}
+  public Sce.PlayStation.Core.Graphics.Texture2D Texture { get { return mTex;}}
   Sce.PlayStation.Core.Graphics.Texture2D mTex;
   public LoadTexture(string file){
     mFile = file;

@@ -53,7 +53,7 @@ public class MSprite : MView {
     /// </summary>
     protected override void OnDraw() {
         if(mTexture == null) return;
-        SpriteEffects spe = (SpriteEffects)0;
+        SpriteEffects spe = SpriteEffects.None;
         Vector2 v = new Vector2(mScale.x, mScale.y);
         // Negative scale is turned into a flip flag with positive magnitude; e.g. scale (-2, 1)
         // draws twice as wide, mirrored horizontally.

@@ -36,7 +36,7 @@ class ManualArrowTask : XProcess
 		mBaseCoord.X = x;
 		mBaseCoord.Y = y;
 
-		mSprite = new MSprite(SpriteLoader.Textures[7], new MPoint(0, 512), new MPoint(128, 64));
+		mSprite = new MSprite(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MANUAL], new MPoint(0, 512), new MPoint(128, 64));
 		mSprite.SetCoord(mBaseCoord);
 		// The down arrow reuses the same image flipped by a negative vertical scale.
 		mSprite.SetScale(SCALE, up ? SCALE : -SCALE);

@@ -134,7 +134,7 @@ class ManualTask : XProcess
     //-------------------------------------------------------------------------------------
     public ManualTask()
     {
-        mFont = new MFont(SpriteLoader.Textures[7], FONT_PARAM, 0);
+        mFont = new MFont(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MANUAL], FONT_PARAM, 0);
 
         mInput = new XMixInput();
         ((XTaskSet)BGQ()).Append(mInput);
@@ -231,7 +231,7 @@ class ManualTask : XProcess
                                 // The first character of the argument is skipped, and the rest
                                 // must parse to an index from 0 to 4 into the table above.
                                 XRect r = rect[int.Parse(pArg.Substring(1))];
-                                XTexture tex1 = SpriteLoader.Textures[7];
+                                XTexture tex1 = SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MANUAL];
                                 MSprite sp = new MSprite(tex1, new MPoint(r.x, r.y), new MPoint(r.w, r.h));
                                 ((XTaskSet)BGQ()).Append(sp);
                                 sp.SetCenter(0, 0);
@@ -277,28 +277,28 @@ class ManualTask : XProcess
                 mPhase++;
                 break;
             case 1:
-                // Any key in mask 304 ends the screen at once, before any scrolling is applied
-                // this frame.
-                if (mInput.Key(304u))
+                // A, B or START ends the screen at once, before any scrolling is applied this
+                // frame.
+                if (mInput.Key(XInput.KEY_A | XInput.KEY_B | XInput.KEY_START))
                 {
                     mFinished = true;
                     return;
                 }
-                // The keys step 8 pixels and the larger masks step 128. Pressing both of a pair in
+                // Up and down step 8 pixels, right and left step 128. Pressing both of a pair in
                 // the same frame cancels out.
-                if (mInput.Key(2u))
+                if (mInput.Key(XInput.KEY_DOWN))
                 {
                     mOffset.Y += 8;
                 }
-                if (mInput.Key(1u))
+                if (mInput.Key(XInput.KEY_UP))
                 {
                     mOffset.Y -= 8;
                 }
-                if (mInput.Key(8u))
+                if (mInput.Key(XInput.KEY_RIGHT))
                 {
                     mOffset.Y += 128;
                 }
-                if (mInput.Key(4u))
+                if (mInput.Key(XInput.KEY_LEFT))
                 {
                     mOffset.Y -= 128;
                 }

@@ -102,13 +102,13 @@ class OptionItemChoice : OptionItemBase
 	{
 		// Masking left and right together means pressing both on one frame matches neither case
 		// and changes nothing.
-		switch (keyPressed & 12u)
+		switch (keyPressed & (XInput.KEY_LEFT | XInput.KEY_RIGHT))
 		{
-			case 4:
+			case XInput.KEY_LEFT:
 				mVal.Val -= 1;
 				break;
 
-			case 8:
+			case XInput.KEY_RIGHT:
 				mVal.Val += 1;
 				break;
 		}
@@ -157,13 +157,13 @@ class OptionItemNumber : OptionItemBase
 
 	public override int OnKey(uint key, uint keyPressed)
 	{
-		switch (keyPressed & 12u)
+		switch (keyPressed & (XInput.KEY_LEFT | XInput.KEY_RIGHT))
 		{
-			case 4:
+			case XInput.KEY_LEFT:
 				mVal.Val -= 1;
 				break;
 
-			case 8:
+			case XInput.KEY_RIGHT:
 				mVal.Val += 1;
 				break;
 		}

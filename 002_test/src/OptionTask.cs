@@ -20,7 +20,7 @@ internal class OptionTask:XProcess {
 	int mCursor = 0;
 
 	public OptionTask() {
-		MBoxFill mf = new MBoxFill( SpriteLoader.Textures[ 0 ], 256, 400, 0f, 0f, 1280f, 720f, new Microsoft.Xna.Framework.Graphics.Color( 0, 0, 0, 192 ) );
+		MBoxFill mf = new MBoxFill( SpriteLoader.Textures[ (uint)Identifiers.TextureId.WG_TEX_MAIN ], 256, 400, 0f, 0f, 1280f, 720f, new Microsoft.Xna.Framework.Graphics.Color( 0, 0, 0, 192 ) );
 		BGQ().Append( mf );
 
 		BGQ().Append( new EcoAsciiString( "OPTION", 7, 2, 4 ) );

@@ -38,7 +38,7 @@ internal class PadVibTask : XTask
     protected override void OnTask()
     {
 		// The pad index is read fresh each tick, so it follows a change of active controller.
-		int p =(int)EcoInput.eiThis().InuptIndex;
+		int p =(int)EcoInput.eiThis().InputIndex;
         
         ((XTask)mQueue).Task();
         // The queue is checked after it runs, so a task that finishes this tick lets the motors

@@ -25,7 +25,7 @@ class PauseTask : XProcess
 		case 0:
 			// A restore from the system also toggles pause: if already paused it resumes,
 			// otherwise it pauses without the sound effect.
-			if (mInput.KeyPressed(256u) || test.AppMain.IsRestored) {
+			if (mInput.KeyPressed(XInput.KEY_START) || test.AppMain.IsRestored) {
 				if (mRenderTask.Status != XTask.STATUS.RUN) {
 					// ポーズ解除
 					SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_PI);
@@ -105,12 +105,12 @@ class PauseTask2 : XProcess
 			// by OnDraw.
 			mTask.Task();
 			// The same key toggles both into and out of the frozen state.
-			if (mInput.KeyPressed(128u | XInput.KEY_CANCEL)) {
+			if (mInput.KeyPressed(XInput.KEY_Y | XInput.KEY_CANCEL)) {
 				mPhase++;
 			}
 			break;
 		case 1:
-			if (mInput.KeyPressed(128u | XInput.KEY_CANCEL)) {
+			if (mInput.KeyPressed(XInput.KEY_Y | XInput.KEY_CANCEL)) {
 				mPhase--;
 			}
 			break;

@@ -60,10 +60,10 @@ class TestMenuTask : XProcess {
   protected override void OnProcess (){
     switch(mPhase){
       case 0:
-      if(mInput.KeyPressed(2u)){
+      if(mInput.KeyPressed(XInput.KEY_DOWN)){
          mCursor = mCursor + 1;
       }
-      if(mInput.KeyPressed(1u)){
+      if(mInput.KeyPressed(XInput.KEY_UP)){
          mCursor = mCursor - 1;
       }
       // Wraps the cursor into 0..2 in both directions, e.g. 0 - 1 gives (-1 + 3) % 3 = 2.

@@ -21,9 +21,9 @@ public class TimeRuler
 		mTimer.Reset();
 		mTimer.Start();
 		uint key = XInputMan.KeyAt(0);
-		// Toggles visibility only on the frame key 1024 goes from released to pressed, so holding
+		// Toggles visibility only on the frame L goes from released to pressed, so holding
 		// it does not flicker.
-		if ((key & 1024u & (mLastKey ^ key)) == 1024u) {
+		if ((key & XInput.KEY_L & (mLastKey ^ key)) == XInput.KEY_L) {
 			mHide = !mHide;
 		}
 		mLastKey = key;

@@ -121,20 +121,20 @@ class TitleMenuTask : XProcess
 		{
 			case 0:
 				// 決定
-				if ((keyPressed & (XInput.KEY_DECIDE | 256u)) != 0)
+				if ((keyPressed & (XInput.KEY_DECIDE | XInput.KEY_START)) != 0)
 				{
 					if (mCursor == 0)
 					{
 						// 決定を押したパッドを操作パッドにする
 						for (int i = 0; i < mInput.Length; ++i)
 						{
-							if ((mInput[i].KeyPressed() & (XInput.KEY_DECIDE | 256u)) != 0)
+							if ((mInput[i].KeyPressed() & (XInput.KEY_DECIDE | XInput.KEY_START)) != 0)
 							{
 								MPVorbis.mpStop();
 								SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_START);
 								mItem[mCursor].Decide();
 								FGQ().Append(new XTimer(60));
-								EcoInput.eiThis().InuptIndex = (PlayerIndex)i;
+								EcoInput.eiThis().InputIndex = (PlayerIndex)i;
 								++mPhase;
 								break;
 							}
@@ -153,7 +153,7 @@ class TitleMenuTask : XProcess
 				}
 
 				// カーソル移動
-				if ((keyPressed & 1u) != 0)
+				if ((keyPressed & XInput.KEY_UP) != 0)
 				{
 					SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_PI);
 					// Adding the count before the modulo keeps the index from going negative when
@@ -161,7 +161,7 @@ class TitleMenuTask : XProcess
 					mCursor = (mCursor - 1 + mItem.Count) % mItem.Count;
 					mWaitCount = 0;
 				}
-				else if ((keyPressed & 2u) != 0)
+				else if ((keyPressed & XInput.KEY_DOWN) != 0)
 				{
 					SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_PI);
 					mCursor = (mCursor + 1) % mItem.Count;
@@ -179,7 +179,7 @@ class TitleMenuTask : XProcess
 					{
 						// Holding right on START for 180 consecutive frames unlocks depth choice;
 						// any other frame resets the count.
-						if (mCursor == 0 && (key & 8u) != 0)
+						if (mCursor == 0 && (key & XInput.KEY_RIGHT) != 0)
 						{
 							mWaitCount = 0;
 							if (++mRightCount >= 180)
@@ -201,12 +201,12 @@ class TitleMenuTask : XProcess
 					// 左右で開始深度を変更
 					int prevDepth = mStartDepth;
 
-					if ((keyPressed & 8u) != 0)
+					if ((keyPressed & XInput.KEY_RIGHT) != 0)
 					{
 						mWaitCount = 0;
 						mStartDepth += 100;
 					}
-					else if ((keyPressed & 4u) != 0)
+					else if ((keyPressed & XInput.KEY_LEFT) != 0)
 					{
 						mWaitCount = 0;
 						mStartDepth -= 100;

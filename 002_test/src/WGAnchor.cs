@@ -142,8 +142,8 @@ class WGAnchor : EcoBehave {
         for(int j = 0; j < 4; j++) for(int i = 0; i < CHAIN_NUM; i++) mChain[i].wgProcess(mCDist, 0.25f, true, false);
     }
     private void BehaveFix() {
-        // Alternates between two sprite ids every 4 frames.
-        Sprite = (Identifiers.SpriteId)(27 + ((ActCount >> 2) & 1)); ActCount++;
+        // Alternates between the two anchor fix sprites every 4 frames.
+        Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_FIX_00 + ((ActCount >> 2) & 1); ActCount++;
         //つかまった物体チェック
         WGHanged hangedDat = WGHanged.wghSeek(mHangName);
         // Returning also clears the release request, so it is consumed once.

@@ -190,7 +190,7 @@ class EngineGame : WGEngine
 			mPhase = 0;
 		}
 		// In the demo a decide press returns to the title at once, skipping the game-over steps.
-		if( WorkAccessor.Work().wgwDemo && mMixInput.KeyPressed( (uint)(XInput.KEY_DECIDE|256u) ) )
+		if( WorkAccessor.Work().wgwDemo && mMixInput.KeyPressed( XInput.KEY_DECIDE|XInput.KEY_START ) )
 		{
 			MPVorbis.mpStop();
 			SoundManager.PlaySE( SoundManager.SoundEffectId.WG_SE_PI );
@@ -236,7 +236,7 @@ class EngineGame : WGEngine
 
 		// Stretches a one-pixel column of the sheet into the full background before any layer
 		// draws.
-		Globals.spriteBatch.Draw( SpriteLoader.Textures[0u].Texture(), new Vector2( 320.0f, 240.0f ), new Rectangle( 640, 0, 1, 240 ),  Color.White, 0.0f, new Vector2( 0.5f, 120.0f ), new Vector2( 424.0f, 2.0f ), SpriteEffects.None, 0.0f );
+		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(), new Vector2( 320.0f, 240.0f ), new Rectangle( 640, 0, 1, 240 ),  Color.White, 0.0f, new Vector2( 0.5f, 120.0f ), new Vector2( 424.0f, 2.0f ), SpriteEffects.None, 0.0f );
 		EcoBehave.ebRenderEcoBehave( 1 );
 		EcoBehave.ebRenderEcoBehave( 2 );
 		// Layers 1 and 2, then layer 3, are flushed separately, so later layers always draw over
@@ -256,7 +256,7 @@ class EngineGame : WGEngine
 		EcoBehave.ebRenderEcoBehave( 11 );
 		EcoBehave.ebRenderEcoBehave( 12 );
 		EcoBehave.ebRenderEcoBehave( 13 );
-		Globals.spriteBatch.Draw( SpriteLoader.Textures[0u].Texture(), new Vector2( 320.0f, 464.0f ), new Rectangle( 432, 280, 1, 32 ),  Color.White, 0.0f, new Vector2( 0.5f, 16.0f ), new Vector2( 650.0f, 2.0f ), SpriteEffects.None, 0.0f );
+		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(), new Vector2( 320.0f, 464.0f ), new Rectangle( 432, 280, 1, 32 ),  Color.White, 0.0f, new Vector2( 0.5f, 16.0f ), new Vector2( 650.0f, 2.0f ), SpriteEffects.None, 0.0f );
 		SpriteLoader.Draw2D();
 		SpriteLoader.Reset2D();
 
@@ -566,7 +566,7 @@ class EngineGame : WGEngine
 				break;
 			case 4:
 				mOverCt++;
-				bool decided = ( InputFacade.Press() & 1u ) != 0;
+				bool decided = ( InputFacade.Press() & InputFacade.EI_BUTTON_1 ) != 0;
 				// Leaves on decide or after 360 frames (6 seconds at 60 per second).
 				if( decided || ( mOverCt >= (60*6) ) )
 				{
@@ -798,7 +798,7 @@ class EngineOpening : WGEngine
 		}
 
 		// Decide skips to the title from any phase.
-		if( mInput.KeyPressed( (uint)(XInput.KEY_DECIDE|256u) ) )
+		if( mInput.KeyPressed( XInput.KEY_DECIDE|XInput.KEY_START ) )
 		{
 			SoundManager.PlaySE( SoundManager.SoundEffectId.WG_SE_PI );
 			EcoEngine.eeKick( (int)WGEngine.WG_ENGINE.WG_ENGINE_TITLE );
@@ -806,7 +806,7 @@ class EngineOpening : WGEngine
 	}
 	public override void eeRender()
 	{
-		Globals.spriteBatch.Draw( SpriteLoader.Textures[6u].Texture(), new Vector2( 0.0f, 0.0f ), new Rectangle( 0, 0, 1, 1 ), Color.White, 0.0f, new Vector2( 0.0f, 0.0f ), new Vector2( 640.0f, 480.0f ), SpriteEffects.None, 0.0f );
+		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_OP_HI].Texture(), new Vector2( 0.0f, 0.0f ), new Rectangle( 0, 0, 1, 1 ), Color.White, 0.0f, new Vector2( 0.0f, 0.0f ), new Vector2( 640.0f, 480.0f ), SpriteEffects.None, 0.0f );
 		// Panels are drawn at centre offset (+160, +120), each one quarter of the screen.
 		for( int i = 0; i < 4; i++ ) SpriteLoader.Set2D( Panels[i].Pattern, Panels[i].X + 160.0f, Panels[i].Y + 120.0f, 1.0f, new Color( 1.0f, 1.0f, 1.0f, Panels[i].Alpha ) );
 		SpriteLoader.Draw2D();

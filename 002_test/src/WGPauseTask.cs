@@ -21,7 +21,7 @@ class WGPauseTask : XProcess {
       BGQ().Append(x);
     }
     // Reads the same pad index as the current player so that player drives the menu.
-    mInput = new XLocalInput((int)EcoInput.eiThis().InuptIndex);
+    mInput = new XLocalInput((int)EcoInput.eiThis().InputIndex);
     mInput.LeftStickToKey = true;
     BGQ().Append(mInput);
   }
@@ -34,7 +34,7 @@ class WGPauseTask : XProcess {
       case 0:
       // Decide plays a sound, then waits 15 frames in phase 1 before exiting, leaving the choice
       // in mResult.
-      if((keyCode & (XInput.KEY_DECIDE | 256u)) != 0){
+      if((keyCode & (XInput.KEY_DECIDE | XInput.KEY_START)) != 0){
         SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_PI);
         mPhase++;
       } else if((keyCode & XInput.KEY_CANCEL) != 0){
@@ -42,7 +42,7 @@ class WGPauseTask : XProcess {
         mResult.Val = 0;
         FGQ().Append(new XTimer(15), CreateExitTask() );
         return;
-      } else if((keyCode & 3u) != 0){
+      } else if((keyCode & (XInput.KEY_UP | XInput.KEY_DOWN)) != 0){
         // With only two rows, up or down just flips between 0 and 1.
         mResult.Val = mResult.Val ^ 1;
         SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_PI);

@@ -241,7 +241,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 	/// </summary>
 	private void PadVibration(PADVIB type){
 		if(!WorkAccessor.Work().wgwDemo){
-		int	id = (int)EcoInput.eiThis().InuptIndex;
+		int	id = (int)EcoInput.eiThis().InputIndex;
 
 		XTaskSet taskSet = null;
 		switch(type){
@@ -465,10 +465,10 @@ class WGPlayer : EcoBehave, IENDamaged {
 
 		// Digital left and right buttons win over the stick. The stick has a 0.3 dead zone and is
 		// ignored in demo mode.
-		if((InputFacade.Button() & 1024u) != 0){
+		if((InputFacade.Button() & InputFacade.EI_BUTTON_LEFT) != 0){
 			h = -1.0f;
 		}
-		else if((InputFacade.Button() & 2048u) != 0){
+		else if((InputFacade.Button() & InputFacade.EI_BUTTON_RIGHT) != 0){
 			h = 1.0f;
 		}
 		else{
@@ -520,7 +520,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 		}
 
 		//	グリップの発射
-		if(mPGrip.wgAnchorState == WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_NOP && (InputFacade.Press() & 1u) != 0){
+		if(mPGrip.wgAnchorState == WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_NOP && (InputFacade.Press() & InputFacade.EI_BUTTON_1) != 0){
 			WGAnchor				anchor;
 			uint d = (InputFacade.Button() >> 8) & 0xf;
 
@@ -681,7 +681,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 
 		// Releasing button 1 or the anchor coming back drops to falling. The water and damage
 		// checks below run afterwards and override this.
-		if((InputFacade.Button() & 1u) == 0 || mPGrip.wgAnchorState == WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_RETURN){
+		if((InputFacade.Button() & InputFacade.EI_BUTTON_1) == 0 || mPGrip.wgAnchorState == WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_RETURN){
 		//グリップが外れたら
 			mPresBehave	= BehaveEnum.WG_PLAYER_BEHAVE_FALL;
 			mPGrip.wgRelease	= true;

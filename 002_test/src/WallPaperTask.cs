@@ -59,7 +59,7 @@ public class WallPaperTask : XProcess {
 		}
 		protected override void OnDraw() {
 			// The layer depth is -1 in main mode and 0.1 in the other modes.
-			Globals.spriteBatch.Draw(SpriteLoader.Textures[0].Texture(), new Vector2(-160,-32), new Microsoft.Xna.Framework.Rectangle(0,464,960,544), new Microsoft.Xna.Framework.Graphics.Color(1,1,1,mOwner.CenterAlpha), 0, Vector2.Zero, Vector2.One, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, mOwner.Mode!=MODE.main ? 	0.1f : -1 );
+			Globals.spriteBatch.Draw(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(), new Vector2(-160,-32), new Microsoft.Xna.Framework.Rectangle(0,464,960,544), new Microsoft.Xna.Framework.Graphics.Color(1,1,1,mOwner.CenterAlpha), 0, Vector2.Zero, Vector2.One, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, mOwner.Mode!=MODE.main ? 	0.1f : -1 );
 		}
 
 	}
@@ -121,7 +121,7 @@ public class WallPaperTask : XProcess {
 		mAdd = 1.0f/time;
 	}
 	public MSprite CreateTopInSprite() {
-		MSprite ret = new MSprite(SpriteLoader.Textures[0],new Microsoft.Xna.Framework.Rectangle(0,464,960,544));
+		MSprite ret = new MSprite(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN],new Microsoft.Xna.Framework.Rectangle(0,464,960,544));
 		mHiQueue.Append(ret);
 		ret.SetCoord(320, 240);
 		ret.SetCenter(480,272);
@@ -149,7 +149,7 @@ public class WallPaperTask : XProcess {
 			// Brightness rises by 5 per frame until it reaches the wallpaper setting. It waits
 			// until settings are loaded and the wallpaper texture is present.
 			if (wgSetting.IsInit) {
-				if (SpriteLoader.Textures[0] != null) {
+				if (SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN] != null) {
 					int th = wgSetting.Get(wgSetting.OPTION.WALL_BRIGHT);
 					mBright+=5;
 					if (mBright >= th) {
@@ -188,7 +188,7 @@ public class WallPaperTask : XProcess {
 
 		switch(mPhase) {
 		case 0:
-			if (SpriteLoader.Textures[0] != null) {
+			if (SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN] != null) {
 				mPhase++;
 			}
 			break;
@@ -205,7 +205,7 @@ public class WallPaperTask : XProcess {
 			float br = 0.25f;
 			// Manual mode draws the whole 960x544 wallpaper at quarter brightness, centred at
 			// (320,240) and scaled to screen height/544.
-			Globals.spriteBatch.Draw(SpriteLoader.Textures[0].Texture(), new Vector2(320,240),new Microsoft.Xna.Framework.Rectangle(0,464,960,544),new Microsoft.Xna.Framework.Graphics.Color(br,br,br,1),0,new Vector2(480,272),Vector2.One*Globals.screenSize.Y/544.0f,Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0.0f);
+			Globals.spriteBatch.Draw(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(), new Vector2(320,240),new Microsoft.Xna.Framework.Rectangle(0,464,960,544),new Microsoft.Xna.Framework.Graphics.Color(br,br,br,1),0,new Vector2(480,272),Vector2.One*Globals.screenSize.Y/544.0f,Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0.0f);
 			return;
 		}
 		
@@ -213,11 +213,11 @@ public class WallPaperTask : XProcess {
 
 		// The frame strips are only drawn while the centre is not fully opaque.
 		if (mCenterAlpha < 1.0f) {
-			if (SpriteLoader.Textures[0] != null) {
+			if (SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN] != null) {
 				float br = mBright/100.0f;
 				if (mMode == MODE.main) {
 					for(int i = 0; i < sParam.GetLength(0);i++) {
-						Globals.spriteBatch.Draw(SpriteLoader.Textures[0].Texture(),new Vector2(sParam[i,0]-160,sParam[i,1]-32),new Microsoft.Xna.Framework.Rectangle(sParam[i,2],sParam[i,3],sParam[i,4],sParam[i,5]),new Microsoft.Xna.Framework.Graphics.Color(br,br,br,1),0,new Vector2(0,0), Vector2.One,Microsoft.Xna.Framework.Graphics.SpriteEffects.None, -1.0f);
+						Globals.spriteBatch.Draw(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(),new Vector2(sParam[i,0]-160,sParam[i,1]-32),new Microsoft.Xna.Framework.Rectangle(sParam[i,2],sParam[i,3],sParam[i,4],sParam[i,5]),new Microsoft.Xna.Framework.Graphics.Color(br,br,br,1),0,new Vector2(0,0), Vector2.One,Microsoft.Xna.Framework.Graphics.SpriteEffects.None, -1.0f);
 					}
 				}
 			}

@@ -23,16 +23,16 @@ class wgSetting {
 	/// consecutive Int32s in this order.
 	/// </summary>
 	public static XVal<int>[] sOption = new XVal<int>[] {
-		new XVal<int>( (int)0 ),		//<! @brief OPTION.VIBRATION		: 振動。0:off 1:on
-		new XVal<int>( (int)100 ),		//<! @brief OPTION.SCREEN_SIZE		: 画面サイズ
-		new XVal<int>( (int)70 ),		//<! @brief OPTION.VOLUME_BGM		: BGM音量
-		new XVal<int>( (int)40 ),		//<! @brief OPTION.VOLUME_SE			: SE音量
-		new XVal<int>( (int)100 ),		//<! @brief OPTION.WALL_BRIGHT		: 壁紙の明るさ
-		new XVal<int>( (int)1 ),
-		new XVal<int>( (int)0 ),
-		new XVal<int>( (int)0 ),
-		new XVal<int>( (int)0 ),
-		new XVal<int>( (int)0 ),
+		new XVal<int>( 0 ),		//<! @brief OPTION.VIBRATION		: 振動。0:off 1:on
+		new XVal<int>( 100 ),		//<! @brief OPTION.SCREEN_SIZE		: 画面サイズ
+		new XVal<int>( 70 ),		//<! @brief OPTION.VOLUME_BGM		: BGM音量
+		new XVal<int>( 40 ),		//<! @brief OPTION.VOLUME_SE			: SE音量
+		new XVal<int>( 100 ),		//<! @brief OPTION.WALL_BRIGHT		: 壁紙の明るさ
+		new XVal<int>( 1 ),
+		new XVal<int>( 0 ),
+		new XVal<int>( 0 ),
+		new XVal<int>( 0 ),
+		new XVal<int>( 0 ),
 	};
 
 	private static void Clamp( XVal<int> n, int min, int max ) {

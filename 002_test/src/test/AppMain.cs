@@ -182,7 +182,7 @@ public class AppMain
 		var gamePadData = GamePad.GetData(0);
 
 		// Clear the screen
-		graphics.SetClearColor((int)Globals.clearColor.R, (int)Globals.clearColor.G, (int)Globals.clearColor.B, 255);
+		graphics.SetClearColor(Globals.clearColor.R, Globals.clearColor.G, Globals.clearColor.B, 255);
 
 		// タスクの更新
 		sTask.Task();
@@ -272,8 +272,8 @@ public class AppMain
 			case 1:
 				// The loader signals completion by a non-null texture; until then this phase just
 				// waits.
-				if (mLoadTex.Texutre != null) {
-					SpriteLoader.SetTexture(mParam[mIndex].id, new XTexture(mLoadTex.Texutre));
+				if (mLoadTex.Texture != null) {
+					SpriteLoader.SetTexture(mParam[mIndex].id, new XTexture(mLoadTex.Texture));
 					if (++mIndex < mParam.Length) {
 						mPhase = 0;
 					} else {
