@@ -137,7 +137,7 @@ class ManualTask : XProcess
         mFont = new MFont(SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MANUAL], FONT_PARAM, 0);
 
         mInput = new XMixInput();
-        ((XTaskSet)BGQ()).Append(mInput);
+        BGQ().Append(mInput);
 
         mObj = new List<ObjStruct>();
         mTexture = new Dictionary<string, XTexture>();
@@ -148,7 +148,7 @@ class ManualTask : XProcess
         mAlphaAdd = 1f / mAlphaFrame;
 
         mButton = new XBoxButton();
-        ((XTaskSet)BGQ()).Append(mButton);
+        BGQ().Append(mButton);
     }
     
     public bool IsFinished()
@@ -199,7 +199,7 @@ class ManualTask : XProcess
                 // screenSize.Y of 544 the arrows sit at y 0 and 480.
                 mArrow[0] = new ManualArrowTask(true, 320, 240 - 240 * Globals.screenSize.Y / 544 + 0);
                 mArrow[1] = new ManualArrowTask(false, 320, 240 + 240 * Globals.screenSize.Y / 544 - 0);
-                ((XTaskSet)BGQ()).Append(mArrow[0], mArrow[1]);
+                BGQ().Append(mArrow[0], mArrow[1]);
 
                 float x = 16;
                 float y = 72;
@@ -233,7 +233,7 @@ class ManualTask : XProcess
                                 XRect r = rect[int.Parse(pArg.Substring(1))];
                                 XTexture tex1 = SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MANUAL];
                                 MSprite sp = new MSprite(tex1, new MPoint(r.x, r.y), new MPoint(r.w, r.h));
-                                ((XTaskSet)BGQ()).Append(sp);
+                                BGQ().Append(sp);
                                 sp.SetCenter(0, 0);
                                 // Pictures are indented by one line height and move the cursor
                                 // down by their own pixel height, with no extra gap.
@@ -242,7 +242,7 @@ class ManualTask : XProcess
                                 break;
                             case "box":
                                 MSprite sp2 = new MSprite(Globals.dotTexture, new MPoint(0, 0), new MPoint(1, 1));
-                                ((XTaskSet)BGQ()).Append(sp2);
+                                BGQ().Append(sp2);
                                 sp2.SetCenter(0, 0);
                                 sp2.SetScale(100);
                                 sp2.SetColor(Color.Red);
@@ -272,7 +272,7 @@ class ManualTask : XProcess
                 // an extra 0.4 argument. Both pairs share the same visibility rules below.
                 mArrowHi[0] = new ManualArrowTask(true, 320, 240 - 240 * Globals.screenSize.Y / 544 + 0, 0.4f);
                 mArrowHi[1] = new ManualArrowTask(false, 320, 240 + 240 * Globals.screenSize.Y / 544 - 0, 0.4f);
-                ((XTaskSet)BGQ()).Append(mArrowHi[0], mArrowHi[1]);
+                BGQ().Append(mArrowHi[0], mArrowHi[1]);
 
                 mPhase++;
                 break;
@@ -462,7 +462,7 @@ class ManualTask : XProcess
                 ManualIndicator indicator = new ManualIndicator(mFont);
                 indicator.Print(newStr);
                 indicator.SetColor(col);
-                ((XTaskSet)BGQ()).Append(indicator);
+                BGQ().Append(indicator);
 
                 mObj.Add(new ObjStruct(indicator, pos));
 

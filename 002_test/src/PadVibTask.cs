@@ -9,7 +9,7 @@ internal class PadVibTask : XTask
     /// </summary>
     protected override void OnDelete()
     {
-        ((XTask)mQueue).Delete();
+        mQueue.Delete();
         base.OnDelete();
     }
     
@@ -40,10 +40,10 @@ internal class PadVibTask : XTask
 		// The pad index is read fresh each tick, so it follows a change of active controller.
 		int p =(int)EcoInput.eiThis().InputIndex;
         
-        ((XTask)mQueue).Task();
+        mQueue.Task();
         // The queue is checked after it runs, so a task that finishes this tick lets the motors
         // stop in the same tick.
-        if( ((XTaskSet)mQueue).Count==0 ){
+        if( mQueue.Count==0 ){
             // Both motors are zeroed before exiting so the vibration does not stay on.
             XInputMan.SetVibration( p, 0.0f, 0.0f );
             Exit();

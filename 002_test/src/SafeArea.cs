@@ -19,16 +19,16 @@ class SafeArea : XProcess {
         mSize.X = scx * 0.05f;
         mSize.Y = scy * 0.05f;
         Color col = new Color(0, 255, 0, 96);
-        ((XTaskSet)BGQ()).Append(new MBoxFill(0, 0, mSize.X, scy, col));
-        ((XTaskSet)BGQ()).Append(new MBoxFill(scx - mSize.X, 0, mSize.X, scy, col));
-        ((XTaskSet)BGQ()).Append(new MBoxFill(mSize.X, 0, scx - mSize.X * 2.0f, mSize.Y, col));
-        ((XTaskSet)BGQ()).Append(new MBoxFill(mSize.X, scy - mSize.Y, scx - mSize.X * 2.0f, mSize.Y, col));
+        BGQ().Append(new MBoxFill(0, 0, mSize.X, scy, col));
+        BGQ().Append(new MBoxFill(scx - mSize.X, 0, mSize.X, scy, col));
+        BGQ().Append(new MBoxFill(mSize.X, 0, scx - mSize.X * 2.0f, mSize.Y, col));
+        BGQ().Append(new MBoxFill(mSize.X, scy - mSize.Y, scx - mSize.X * 2.0f, mSize.Y, col));
         // Red boxes sit just inside the green ones, covering the 5% to 10% band.
         col = new Color(255, 0, 0, 96);
-        ((XTaskSet)BGQ()).Append(new MBoxFill(mSize.X, mSize.Y, mSize.X, scy - mSize.Y * 2.0f, col));
-        ((XTaskSet)BGQ()).Append(new MBoxFill(scx - mSize.X * 2.0f, mSize.Y, mSize.X, scy - mSize.Y * 2.0f, col));
-        ((XTaskSet)BGQ()).Append(new MBoxFill(mSize.X * 2.0f, mSize.Y, scx - mSize.X * 4.0f, mSize.Y, col));
-        ((XTaskSet)BGQ()).Append(new MBoxFill(mSize.X * 2.0f, scy - mSize.Y * 2.0f, scx - mSize.X * 4.0f, mSize.Y, col));
+        BGQ().Append(new MBoxFill(mSize.X, mSize.Y, mSize.X, scy - mSize.Y * 2.0f, col));
+        BGQ().Append(new MBoxFill(scx - mSize.X * 2.0f, mSize.Y, mSize.X, scy - mSize.Y * 2.0f, col));
+        BGQ().Append(new MBoxFill(mSize.X * 2.0f, mSize.Y, scx - mSize.X * 4.0f, mSize.Y, col));
+        BGQ().Append(new MBoxFill(mSize.X * 2.0f, scy - mSize.Y * 2.0f, scx - mSize.X * 4.0f, mSize.Y, col));
 }
     
     protected override void OnProcess() {

@@ -40,7 +40,7 @@ class WGAnchor : EcoBehave {
     protected uint         mHangName;
     protected float        mCDist;
     protected WGChain[]    mChain;
-    public WGAnchor(WGPlayerGrip inPGrip, ECvec inP, float inR, WGChainGrip inPlayerCGrip) : base(10) {
+    public WGAnchor(WGPlayerGrip inPGrip, ECvec inP, float inR, WGChainGrip inPlayerCGrip) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ANCHOR) {
         //メンバ変数の初期化------------------------------------------------------------
         mPGrip  = inPGrip;      EcoScratch.esRetain(mPGrip);
         // Player grip state mirrors the anchor behaviour; Delete resets it to NOP.

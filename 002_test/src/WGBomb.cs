@@ -12,7 +12,7 @@ class WGBomb : EcoBehave {
     protected int    mPhase;
     protected Identifiers.SpriteId Sprite;
     protected int    mCt;
-    public WGBomb(ref ECvec inP, ECvec inPV, float inR, float inScale, int inDeray) : base(6){
+    public WGBomb(ref ECvec inP, ECvec inPV, float inR, float inScale, int inDeray) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_C){
         mP      = inP;
         mPV     = inPV;
         mR      = inR;

@@ -23,8 +23,8 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
     protected bool          mDamage;
     private ENDamaged mDamaged;
     private WGHanged  mHanged;
-    public WGBossBit(WGBossManGrip inGrip, float inR, float inRV, float inRad) : base(4) {
-        mDamaged = new ENDamaged(this, 1);
+    public WGBossBit(WGBossManGrip inGrip, float inR, float inRV, float inRad) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY_B) {
+        mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
         mHanged  = new WGHanged(this);
         Shooter = new WGEShooter();
         // Each bit adds HP_DEF to the grip total, which the boss then overwrites with its own

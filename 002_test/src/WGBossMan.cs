@@ -41,8 +41,8 @@ class WGBossMan : EcoBehave, IENDamaged, IWGHanged {
     protected bool    mDamage;
     private ENDamaged mDamaged;
     private WGHanged  mHanged;
-    public WGBossMan() : base(5) {
-        mDamaged = new ENDamaged(this, 1);
+    public WGBossMan() : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY) {
+        mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
         mHanged = new WGHanged(this);
         Shooter = new WGEShooter();
         WorkAccessor.Work().wgwBossN += 1;

@@ -20,7 +20,7 @@ class WGChain : IENDamaged {
     private ENDamaged        mDamaged;
     public WGChain(WGPlayerGrip inPGrip, ECvec inP) {
         // Damage group NO0 differs from the enemies' NO1.
-        mDamaged = new ENDamaged(this, 0u);
+        mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_PLAYER);
         mPGrip = inPGrip;     EcoScratch.esRetain(mPGrip);
         mPrevGrip  = null;
         mNextGrip  = null;

@@ -26,7 +26,7 @@ internal class WGEBlast :EcoBehave {
 	/// the switch in ebBehave does nothing.
 	/// </summary>
 	public WGEBlast( int inType, ref ECvec inP, ref ECvec inPV )
-		:base( 11 )
+		:base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_P_WEAPON )
 	{
 		mType = inType;
 		mP = inP;

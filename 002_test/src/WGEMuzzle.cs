@@ -12,7 +12,7 @@ internal class WGEMuzzle :EcoBehave {
 
 
 	public WGEMuzzle( ECvec inP )
-		:base( 12 )
+		:base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_A )
 	{
 		mP = inP;
 		mPtn = Identifiers.SpriteId.WG_SPR_EMUZZLE_00;

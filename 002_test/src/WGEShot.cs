@@ -25,9 +25,9 @@ internal class WGEShot :EcoBehave, IENDamager {
 	protected bool	mHit;
 
 	public WGEShot( int inType, ref ECvec inP, float inR, float inSpeed )
-		:base( 13 )
+		:base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_E_WEAPON )
 	{
-		mDamager = new ENDamager( this, 1 );
+		mDamager = new ENDamager( this, (uint)ENDamager.ENDAMAGER_TYPE.ENDAMAGER_TYPE_ENEMY );
 		mType = (WG_ESHOT_TYPE)inType;
 		mP = inP;
 		mR = inR;

@@ -43,7 +43,7 @@ internal class WGEXItem :EcoBehave {
 
 
 	public WGEXItem( ref ECvec inP, ECvec inV )
-		:base( 3 )
+		:base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ITEM )
 	{
 		mP = inP;
 		mV = inV;

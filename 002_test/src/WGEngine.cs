@@ -113,9 +113,9 @@ class EngineGame : WGEngine
 		Identifiers.SpriteId ptn = Identifiers.SpriteId.WG_SPR_BG_WALL_03L;
 		for( int i = 0; i < 5; i++ )
 		{
-			new WGBGScroll( ptn, 96.0f, x, 0.125f, 2.0f, 1.0f, 0.0f, 1 );
+			new WGBGScroll( ptn, 96.0f, x, 0.125f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_0 );
 			// Right-hand wall uses the pattern four IDs after the left one.
-			new WGBGScroll( ptn + 4, 544.0f, x, 0.125f, 2.0f, 1.0f, 0.0f, 1 );
+			new WGBGScroll( ptn + 4, 544.0f, x, 0.125f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_0 );
 			x -= 128.0f;
 			ptn--;
 			if( ptn < Identifiers.SpriteId.WG_SPR_BG_WALL_02L_COLOR_1 ) ptn = Identifiers.SpriteId.WG_SPR_BG_WALL_03L;
@@ -125,8 +125,8 @@ class EngineGame : WGEngine
 		// Inner walls, 64-pixel tiles, nine rows from y 512; the right pattern is eight IDs on.
 		for( int i = 0; i < 9; i++ )
 		{
-			new WGBGScroll( ptn, 32.0f, x, 0.25f, 2.0f, 1.0f, 0.0f, 2 );
-			new WGBGScroll( ptn + 4+4, 608.0f, x, 0.25f, 2.0f, 1.0f, 0.0f, 2 );
+			new WGBGScroll( ptn, 32.0f, x, 0.25f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_1 );
+			new WGBGScroll( ptn + 4+4, 608.0f, x, 0.25f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_1 );
 			x -= 64.0f;
 			ptn--;
 			if( ptn < Identifiers.SpriteId.WG_SPR_BG_WALL_10L_COLOR_1 ) ptn = Identifiers.SpriteId.WG_SPR_BG_WALL_17L;
@@ -237,25 +237,25 @@ class EngineGame : WGEngine
 		// Stretches a one-pixel column of the sheet into the full background before any layer
 		// draws.
 		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(), new Vector2( 320.0f, 240.0f ), new Rectangle( 640, 0, 1, 240 ),  Color.White, 0.0f, new Vector2( 0.5f, 120.0f ), new Vector2( 424.0f, 2.0f ), SpriteEffects.None, 0.0f );
-		EcoBehave.ebRenderEcoBehave( 1 );
-		EcoBehave.ebRenderEcoBehave( 2 );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_0 );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_1 );
 		// Layers 1 and 2, then layer 3, are flushed separately, so later layers always draw over
 		// the walls.
 		SpriteLoader.Draw2D();
 		SpriteLoader.Reset2D();
-		EcoBehave.ebRenderEcoBehave( 3 );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ITEM );
 		SpriteLoader.Draw2D();
 		SpriteLoader.Reset2D();
-		EcoBehave.ebRenderEcoBehave( 4 );
-		EcoBehave.ebRenderEcoBehave( 5 );
-		EcoBehave.ebRenderEcoBehave( 6 );
-		EcoBehave.ebRenderEcoBehave( 7 );
-		EcoBehave.ebRenderEcoBehave( 8 );
-		EcoBehave.ebRenderEcoBehave( 9 );
-		EcoBehave.ebRenderEcoBehave( 10 );
-		EcoBehave.ebRenderEcoBehave( 11 );
-		EcoBehave.ebRenderEcoBehave( 12 );
-		EcoBehave.ebRenderEcoBehave( 13 );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY_B );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_C );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_GND );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_B );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_PLAYER );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ANCHOR );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_P_WEAPON );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_A );
+		EcoBehave.ebRenderEcoBehave( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_E_WEAPON );
 		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_MAIN].Texture(), new Vector2( 320.0f, 464.0f ), new Rectangle( 432, 280, 1, 32 ),  Color.White, 0.0f, new Vector2( 0.5f, 16.0f ), new Vector2( 650.0f, 2.0f ), SpriteEffects.None, 0.0f );
 		SpriteLoader.Draw2D();
 		SpriteLoader.Reset2D();
@@ -329,8 +329,8 @@ class EngineGame : WGEngine
 		mRollCt[0] += 0.125f;
 		if( mRollCt[0] >= 128.0f )
 		{
-			new WGBGScroll( mRollPtn[0], 96.0f, 544.0f,	0.125f, 2.0f, 1.0f, 0.0f, 1 );
-			new WGBGScroll( mRollPtn[0]+4, 544.0f, 544.0f,	0.125f, 2.0f, 1.0f, 0.0f, 1 );
+			new WGBGScroll( mRollPtn[0], 96.0f, 544.0f,	0.125f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_0 );
+			new WGBGScroll( mRollPtn[0]+4, 544.0f, 544.0f,	0.125f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_0 );
 			mRollCt[0] -= 128.0f;
 			mRollPtn[0]++;
 			if( mRollPtn[0] > Identifiers.SpriteId.WG_SPR_BG_WALL_02R ) mRollPtn[0] = Identifiers.SpriteId.WG_SPR_BG_WALL_00L;
@@ -339,8 +339,8 @@ class EngineGame : WGEngine
 		mRollCt[1] += 0.25f;
 		if( mRollCt[1] >= 64.0f )
 		{
-			new WGBGScroll( mRollPtn[1], 32.0f, 512.0f, 0.25f, 2.0f, 1.0f, 0.0f, 2 );
-			new WGBGScroll( mRollPtn[1]+8, 608.0f, 512.0f, 0.25f, 2.0f, 1.0f, 0.0f, 2 );
+			new WGBGScroll( mRollPtn[1], 32.0f, 512.0f, 0.25f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_1 );
+			new WGBGScroll( mRollPtn[1]+8, 608.0f, 512.0f, 0.25f, 2.0f, 1.0f, 0.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SCROLL_1 );
 			mRollCt[1] -= 64.0f;
 			mRollPtn[1]++;
 			if( mRollPtn[1] > Identifiers.SpriteId.WG_SPR_BG_WALL_16R_COLOR_2 ) mRollPtn[1] = Identifiers.SpriteId.WG_SPR_BG_WALL_10L;
@@ -350,8 +350,8 @@ class EngineGame : WGEngine
 		{
 			// A background pair every 128 frames: a random x plus its copy 640 to the right.
 			float x = (float)System.Math.Floor( VectorMath2.RandomFS( 320.0f ) );
-			new WGBGScroll( Identifiers.SpriteId.WG_SPR_BG_YUGE_00L, x, 672.0f, 1.0f, 4.0f, 0.75f, 1.0f/512.0f, 12 );
-			new WGBGScroll( Identifiers.SpriteId.WG_SPR_BG_YUGE_00L, x + 640.0f, 672.0f, 1.0f, 4.0f, 0.75f, 1.0f/512.0f, 12 );
+			new WGBGScroll( Identifiers.SpriteId.WG_SPR_BG_YUGE_00L, x, 672.0f, 1.0f, 4.0f, 0.75f, 1.0f/512.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_A );
+			new WGBGScroll( Identifiers.SpriteId.WG_SPR_BG_YUGE_00L, x + 640.0f, 672.0f, 1.0f, 4.0f, 0.75f, 1.0f/512.0f, (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_A );
 			mRollCt[2] -= 128.0f;
 		}
 	}

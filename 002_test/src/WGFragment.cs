@@ -14,7 +14,7 @@ internal class WGFragment :EcoBehave {
 	protected Identifiers.SpriteId	mPtn;
 
 	public WGFragment( ref ECvec inP, ref ECvec inPV, float inS )
-		:base( 8 )
+		:base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_B )
 	{
 		mP = inP;
 		mPV = inPV;

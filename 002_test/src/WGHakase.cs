@@ -14,7 +14,7 @@ internal class WGHakase : EcoBehave
 	protected int FrameCounter;
 
 	public WGHakase(ECvec inP)
-	: base(0x08)
+	: base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_B)
 	{
 		Position = inP;
 		Velocity = VectorMath2.Zero();

@@ -49,7 +49,7 @@ internal class WGMain : XProcess
 		CreateSprite();
 		AsciiPrinter.eaInitialize( 145, 8 );
 		EcoInput.eiInitialize();
-		EcoEngine.eeInitialize( mWGC, 0 );
+		EcoEngine.eeInitialize( mWGC, (int)Identifiers.WG_ENGINE.WG_ENGINE_OPENING );
 	}
 	/// <summary>
 	/// Shuts down in the reverse order of startup before releasing the work area.

@@ -26,7 +26,7 @@ internal class WGPBlast : EcoBehave
         ref ECvec inP,
         float inR
         ):
-        base( 8 )
+        base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_B )
     {
         // The ref parameter is read once into this field, so later changes to the caller's vector
         // do not move the blast.

@@ -15,8 +15,8 @@ class WGPShot : EcoBehave, IENDamager {
 
 	protected bool	mHit;
 
-	public WGPShot(ECvec inP, float inR) : base(11){
-		mDamager	= new ENDamager(this, 0u);
+	public WGPShot(ECvec inP, float inR) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_P_WEAPON){
+		mDamager	= new ENDamager(this, (uint)ENDamager.ENDAMAGER_TYPE.ENDAMAGER_TYPE_PLAYER);
 
 		mP	= inP;
 		mR	= inR;

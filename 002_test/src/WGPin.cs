@@ -45,7 +45,7 @@ internal class WGPin :
     
     public WGPin(
         ECvec inP):
-        base( 7 )
+        base( (int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_GND )
     {
         // This is created before mP is assigned, so WGHanged must not read HangPosition inside its
         // constructor.

@@ -144,8 +144,8 @@ class WGPlayer : EcoBehave, IENDamaged {
 	/// Ownership: mPGrip and mCGrip are released in Delete, and so is mPrevGrip once an anchor has
 	/// set it.
 	/// </summary>
-	public WGPlayer() : base(9){
-		mDamaged	= new ENDamaged(this , 0u);
+	public WGPlayer() : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_PLAYER){
+		mDamaged	= new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_PLAYER);
 
 		mPGrip	= new WGPlayerGrip();
 		mCGrip	= new WGChainGrip();
@@ -308,8 +308,8 @@ class WGPlayer : EcoBehave, IENDamaged {
 				break;
 		}
 		if(taskSet != null){
-			((XTaskSet)mPadVibTask.Queue()).Clear();
-			((XTaskSet)mPadVibTask.Queue()).Append(taskSet);
+			mPadVibTask.Queue().Clear();
+			mPadVibTask.Queue().Append(taskSet);
 		}
 		}
 	}

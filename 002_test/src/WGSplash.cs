@@ -14,7 +14,7 @@ class WGSplash : EcoBehave {
 	/*---------------------------------------------------------
 		初期化処理
 	---------------------------------------------------------*/
-	public WGSplash(ECvec inP, float inS) : base(12) {
+	public WGSplash(ECvec inP, float inS) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_A) {
 		mP = inP;
 		mBS = inS;
 		// Raises the effect above the given point by an offset scaled with the sprite size.

@@ -101,7 +101,7 @@ class WGWork {
 		mEXMax		 = 0;		// EXA
 		mEXIntv		 = 0;		// EXAÜèÔu
 		mLife		 = 0;		// c@
-		mScrSpeed	 = 0.5f;	// Xbh¬x
+		mScrSpeed	 = SCR_SPEED;	// Xbh¬x
 		mScrCt		 = 0;		// Xbhï
 		mPlayerP	 = VectorMath.ecZero();	// vC[
 		mPlayerFall	 = true;		// vC[Ñz·Ü
@@ -167,8 +167,8 @@ class WGWork {
 	---------------------------------------------------------*/
 	public static void InitReplay()
 	{
-		byte[] compressdData = XCompless.FromBase64(sReplayString);
-		sReplayData = XCompless.DecomplessLZMA( compressdData );
+		byte[] compressedData = XCompless.FromBase64(sReplayString);
+		sReplayData = XCompless.DecomplessLZMA( compressedData );
 	}
 
 	/*---------------------------------------------------------

@@ -25,8 +25,8 @@ class WGZakoAhiru : EcoBehave, IENDamaged, IWGHanged {
 	/*---------------------------------------------------------
 		­Ìú»
 	---------------------------------------------------------*/
-	public WGZakoAhiru(ECvec inP) : base(5) {
-		mDamaged = new ENDamaged(this, 1);
+	public WGZakoAhiru(ECvec inP) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY) {
+		mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
 		mHanged = new WGHanged(this);
 		mSht = new WGEShooter();
 

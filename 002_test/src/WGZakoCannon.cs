@@ -24,8 +24,8 @@ class WGZakoCannon : EcoBehave, IENDamaged, IWGHanged {
 	/*---------------------------------------------------------
 		­Ìú»
 	---------------------------------------------------------*/
-	public WGZakoCannon(ref ECvec inP) : base(5) {
-		mDamaged = new ENDamaged(this, 1);
+	public WGZakoCannon(ref ECvec inP) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY) {
+		mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
 		mHanged = new WGHanged(this);
 
 		mP = inP;

@@ -19,7 +19,7 @@ class WGZakoGen : EcoBehave {
 	/*---------------------------------------------------------
 		­Ìú»
 	---------------------------------------------------------*/
-	public WGZakoGen(WG_ZAKO_GEN_TYPE inType, int inMax) : base(0) {
+	public WGZakoGen(WG_ZAKO_GEN_TYPE inType, int inMax) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_SYSTEM) {
 		// Counted while alive; Delete lowers the count again.
 		WorkAccessor.Work().wgwZakoGenN++;
 

@@ -35,9 +35,9 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 	protected int mHitPoints;
 	protected bool mDamage;
 
-	public WGZakoSaru(float inX) : base(5)
+	public WGZakoSaru(float inX) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY)
 	{
-		mDamaged = new ENDamaged(this, 1);
+		mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
 		mHanged = new WGHanged(this);
 
 		mShooter = new WGEShooter();
