@@ -35,8 +35,8 @@ class WGAnchor : EcoBehave {
     protected int          mPrevBehave;
     protected int          mPhase;
     protected bool         mCont;
-    protected Identifiers.SpriteId Sprite;
-    protected int          ActCount;//Pattern Changer
+    protected Identifiers.SpriteId mSprite;
+    protected int          mActCount;//Pattern Changer
     protected uint         mHangName;
     protected float        mCDist;
     protected WGChain[]    mChain;
@@ -66,8 +66,8 @@ class WGAnchor : EcoBehave {
         mPrevBehave = -1;
         mPhase = 0;
         mCont  = true;
-        Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_SHOOT;
-        ActCount = 0;
+        mSprite = Identifiers.SpriteId.WG_SPR_ANCHOR_SHOOT;
+        mActCount = 0;
         mHangName = 0;
         mCDist = CHAIN_DIST;
         mChain = new WGChain[CHAIN_NUM];
@@ -111,7 +111,7 @@ class WGAnchor : EcoBehave {
     public override void ebRender() {
         // mChain is nulled in Delete, so rendering must not run after Delete.
         for(int i = 0; i < CHAIN_NUM; i++) mChain[i].wgRender();
-        SpriteLoader.Set2DR(Sprite, mP, mR, 2f, Color.White);
+        SpriteLoader.Set2DR(mSprite, mP, mR, 2f, Color.White);
     }
     private void BehaveShoot() {
         ECvec temp;
@@ -119,7 +119,7 @@ class WGAnchor : EcoBehave {
         temp = mPGrip.wgPP - mP;
         // Squared comparison avoids a square root; 120 squared is 14400.
         if(VectorMath2.NormSqr(ref temp) > VectorMath2.Square(CHAIN_MAX)) { 
-            Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_RETURN;
+            mSprite = Identifiers.SpriteId.WG_SPR_ANCHOR_RETURN;
             mPresBehave = (int)WG_ANCHOR_BEHAVE.WG_ANCHOR_BEHAVE_RETURN;
             mPGrip.wgAnchorState = WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_RETURN;
             mPV = VectorMath2.Zero();
@@ -131,7 +131,7 @@ class WGAnchor : EcoBehave {
             hvName = WGHanged.wghEvaluate(mP, 32f);
             if(hvName != 0) {
                 mHangName = hvName; mPV = VectorMath2.Zero();
-                Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_FIX_00;
+                mSprite = Identifiers.SpriteId.WG_SPR_ANCHOR_FIX_00;
                 mPresBehave = (int)WG_ANCHOR_BEHAVE.WG_ANCHOR_BEHAVE_FIX;
                 mPGrip.wgAnchorState = WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_FIX;
                 SoundManager.PlaySE(SoundManager.SoundEffectId.WG_SE_FIX);
@@ -143,12 +143,12 @@ class WGAnchor : EcoBehave {
     }
     private void BehaveFix() {
         // Alternates between the two anchor fix sprites every 4 frames.
-        Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_FIX_00 + ((ActCount >> 2) & 1); ActCount++;
+        mSprite = Identifiers.SpriteId.WG_SPR_ANCHOR_FIX_00 + ((mActCount >> 2) & 1); mActCount++;
         //つかまった物体チェック
         WGHanged hangedDat = WGHanged.wghSeek(mHangName);
         // Returning also clears the release request, so it is consumed once.
         if(hangedDat == null || mPGrip.wgRelease) {//オブジェクトが削除されていたら終了
-            Sprite = Identifiers.SpriteId.WG_SPR_ANCHOR_RETURN;
+            mSprite = Identifiers.SpriteId.WG_SPR_ANCHOR_RETURN;
             mPresBehave = (int)WG_ANCHOR_BEHAVE.WG_ANCHOR_BEHAVE_RETURN;
             mPGrip.wgAnchorState = WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_RETURN;
             mPGrip.wgRelease = false;

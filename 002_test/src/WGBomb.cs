@@ -10,7 +10,7 @@ class WGBomb : EcoBehave {
     protected float  mR;
     protected float  mScale;
     protected int    mPhase;
-    protected Identifiers.SpriteId Sprite;
+    protected Identifiers.SpriteId mSprite;
     protected int    mCt;
     public WGBomb(ref ECvec inP, ECvec inPV, float inR, float inScale, int inDeray) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_EFFECT_C){
         mP      = inP;
@@ -18,7 +18,7 @@ class WGBomb : EcoBehave {
         mR      = inR;
         mScale  = inScale;
         mPhase  = 0;
-        Sprite  = Identifiers.SpriteId.WG_SPR_BOMB_00;
+        mSprite  = Identifiers.SpriteId.WG_SPR_BOMB_00;
         mCt     = inDeray;
     }
     ~WGBomb() {
@@ -32,17 +32,17 @@ class WGBomb : EcoBehave {
             }
         } else {
             if((++mCt) > 2) {
-                // Advances a frame every 3 ticks and ends past sprite id 60, so the sprite ids
+                // Advances a frame every 3 ticks and ends past WG_SPR_BOMB_07, so the sprite ids
                 // must be contiguous.
-                Sprite++;  mCt = 0;
-                if((int)Sprite > 60) return false;
+                mSprite++;  mCt = 0;
+                if(mSprite > Identifiers.SpriteId.WG_SPR_BOMB_07) return false;
             }
         }
         mP += mPV;
         return true;
     }
     public override void ebRender() {
-        if(mPhase > 0) SpriteLoader.Set2DR(Sprite, mP, mR, mScale * 2f, Color.White);
+        if(mPhase > 0) SpriteLoader.Set2DR(mSprite, mP, mR, mScale * 2f, Color.White);
     }
     /// <summary>
     /// Spawns a centre puff, a ring of inNum outward-drifting puffs, then inNum*2 fragments. inNum

@@ -20,7 +20,7 @@ internal class WGFragment :EcoBehave {
 		mPV = inPV;
 		mR = VectorMath2.RandomFS();
 		// Spin is 22.5 to 45 degrees per tick in a random direction.
-		mRV = VectorMath2.RandF( 0.3926991f, 0.7853982f ) * VectorMath2.Sign( VectorMath2.RandomFS() );
+		mRV = VectorMath2.RandF( MathConstants._8PI, MathConstants._4PI ) * VectorMath2.Sign( VectorMath2.RandomFS() );
 		mS = inS;
 		mPtn = Identifiers.SpriteId.WG_SPR_FRAG_00;
 	}

@@ -347,7 +347,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 		// body.
 		if(mDir != mPrevDir){
 			mPrevDir	= mDir;
-			mGunR	+= 3.1415927f;
+			mGunR	+= MathConstants.PI;
 		}
 
 		ProcessPtn();
@@ -424,7 +424,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 			VectorMath2.VectorLoad(out pos, -VectorMath2.Sin(mGunR), VectorMath2.Cos(mGunR), 0.0f);
 			VectorMath2.VectorAdd(ref mP, 40.0f, ref pos, ref pos);
 			// The muzzle flash switches between two sprites every 2 frames.
-			SpriteLoader.Set2DR((Identifiers.SpriteId)((int)Identifiers.SpriteId.WG_SPR_WATERGUN_00M + ((mShotMuz >> 1) & 1)), pos, mGunR, 2.0f, Microsoft.Xna.Framework.Graphics.Color.White);
+			SpriteLoader.Set2DR(Identifiers.SpriteId.WG_SPR_WATERGUN_00M + ((mShotMuz >> 1) & 1), pos, mGunR, 2.0f, Microsoft.Xna.Framework.Graphics.Color.White);
 		}
 	}
 
@@ -524,24 +524,24 @@ class WGPlayer : EcoBehave, IENDamaged {
 			WGAnchor				anchor;
 			uint d = (InputFacade.Button() >> 8) & 0xf;
 
-			// Default anchor angle follows facing: pi/2 when mDir is 0, 3pi/2 otherwise. Buttons
+			// Default anchor angle follows facing: pi/2 when facing left, 3pi/2 otherwise. Buttons
 			// win over the stick.
-			float r = ((int)mDir == 0) ? 1.5707964f : 4.712389f;
+			float r = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? MathConstants._2PI : 4.712389f;
 			if(d != 0){
 				r = mStickDirect[d];
 			}
 			else{
 				if(!WorkAccessor.Work().wgwDemo){
-				Vector2 dust = InputFacade.LeftStick();
+				Vector2 stick = InputFacade.LeftStick();
 				float t;
-				t = dust.X*dust.X + dust.Y*dust.Y;
+				t = stick.X*stick.X + stick.Y*stick.Y;
 				if(t > 0.3f*0.3f){
 					t = (float)System.Math.Sqrt(t) - 0.3f;
 					t /= 0.7f;
 
 					// Converts the stick angle into this code's angle convention, where an angle r
 					// means the direction (-sin r, cos r).
-					r = 4.712389f - (float)System.Math.Atan2(dust.Y, dust.X);
+					r = 4.712389f - (float)System.Math.Atan2(stick.Y, stick.X);
 				}
 				}
 			}
@@ -626,26 +626,26 @@ class WGPlayer : EcoBehave, IENDamaged {
 				mShotC	= SHOT_CONTI;
 				// The player is pushed along r and the water is fired the opposite way (r + pi),
 				// as recoil.
-				mShotRT	= r + 3.1415927f;
+				mShotRT	= r + MathConstants.PI;
 			}
 			else if(!WorkAccessor.Work().wgwDemo){
-				Vector2 dust = InputFacade.LeftStick();
+				Vector2 stick = InputFacade.LeftStick();
 				float t;
 
-				t = dust.X*dust.X + dust.Y*dust.Y;
+				t = stick.X*stick.X + stick.Y*stick.Y;
 
 				// Stick strength is rescaled from 0.3..1 to 0..1: a magnitude of 0.65 gives 0.5
 				// and full tilt gives 1.
 				if(t > 0.3f*0.3f){
 					t = (float)System.Math.Sqrt(t) - 0.3f;
 					t /= 0.7f;
-					r = 4.712389f - (float)System.Math.Atan2(dust.Y, dust.X);
+					r = 4.712389f - (float)System.Math.Atan2(stick.Y, stick.X);
 					VectorMath2.VectorLoad(out mBV, -VectorMath2.Sin(r), VectorMath2.Cos(r), 0.0f);
 					VectorMath2.ScalaMult(t, ref mBV);
 					VectorMath2.VectorAdd(ref mPV, ref mBV, ref mPV);
 					mCRate	= 0.0f;
 					mShotC	= SHOT_CONTI;
-					mShotRT	= r + 3.1415927f;
+					mShotRT	= r + MathConstants.PI;
 				}
 			}
 
@@ -728,7 +728,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 			return;
 
 		{
-			float h = ((int)mDir == 0) ? -1.0f : 1.0f;
+			float h = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? -1.0f : 1.0f;
 			VectorMath2.VectorLoad(out mPV, -6.0f*h, -6.0f, 0.0f);
 		}
 		mGravi = true;
@@ -744,7 +744,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 	/// </summary>
 	private void BehaveFallDamage() {
 			{
-				float h = ((int)mDir == 0) ? -1.0f : 1.0f;
+				float h = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? -1.0f : 1.0f;
 				VectorMath2.VectorLoad(out mPV, -3.0f*h, -16.0f, 0.0f);
 			}				mDamageCt = MUTEKI_TIME;
 				mDamageACt = DAMAGE_TIME;
@@ -798,7 +798,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 	/// Chain attach point: 16 px toward the facing side, rotated by the body angle.
 	/// </summary>
 	private void CalcConnectChain(ref ECvec outP) {
-		VectorMath2.VectorLoad(out outP, ((int)mDir == 0) ? -16.0f : 16.0f, 0.0f, 0.0f);
+		VectorMath2.VectorLoad(out outP, (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? -16.0f : 16.0f, 0.0f, 0.0f);
 		ECMatrix mtx = new ECMatrix();
 		mtx.ecLoadRotateZ(mR);
 		mtx.ecVectorPostMult(ref outP);
@@ -813,34 +813,34 @@ class WGPlayer : EcoBehave, IENDamaged {
 		int inc = (int)(mACt >> 3) & 1;
 
 		if(mPGrip.wgAnchorState == WGPlayerGrip.WG_PLAYER_GRIP.ANCHOR_STATE_NOP){
-			mPtn = ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_00L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_00R;
+			mPtn = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_00L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_00R;
 			mPtn += inc;
 			VectorMath2.VectorLoad(out mPonnyO, -7.0f, -18.0f + inc, 0.0f);
 		// Later checks overwrite earlier ones, so the priority is damage over kick over bounce.
 		// Each counter only runs down while not anchored.
 		if(mBoundCt > 0){
-			mPtn = ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_03L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_03R;
+			mPtn = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_03L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_03R;
 				VectorMath2.VectorLoad(out mPonnyO, -7.0f, -22.0f, 0.0f);
 				mBoundCt --;
 			}
 			if(mKickCt > 0){
-				mPtn = ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_04L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_04R;
+				mPtn = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_04L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_04R;
 				VectorMath2.VectorLoad(out mPonnyO, -2.0f, -18.0f, 0.0f);
 				mKickCt --;
 			}
 			if(mDamageACt > 0){
-				mPtn = ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_05L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_05R;
+				mPtn = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_FALL_05L : Identifiers.SpriteId.WG_SPR_PLAYER_FALL_05R;
 				mPtn += inc;
 				VectorMath2.VectorLoad(out mPonnyO, -12.0f, -18.0f + inc, 0.0f);
 				mDamageACt --;
 			}
 		}
 		else{
-			mPtn = ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_FLOAT_00L : Identifiers.SpriteId.WG_SPR_PLAYER_FLOAT_00R;
+			mPtn = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_FLOAT_00L : Identifiers.SpriteId.WG_SPR_PLAYER_FLOAT_00R;
 			VectorMath2.VectorLoad(out mPonnyO, -7.0f, -18.0f, 0.0f);
 		}
 		if(mPresBehave == WGPlayer.BehaveEnum.WG_PLAYER_BEHAVE_FIX && mShotC > 0){
-			mPtn	= ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_SHOT_00L : Identifiers.SpriteId.WG_SPR_PLAYER_SHOT_00R;
+			mPtn	= (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_SHOT_00L : Identifiers.SpriteId.WG_SPR_PLAYER_SHOT_00R;
 			VectorMath2.VectorLoad(out mPonnyO, -7.0f, -17.0f, 0.0f);
 		}
 		// Offsets are written in sprite pixels and doubled to match the 2x sprite scale.
@@ -877,7 +877,6 @@ class WGPlayer : EcoBehave, IENDamaged {
 			mShotC --;
 		}
 		else {
-			float tempR;
 			VectorMath2.VectorLoad(out pos, -VectorMath2.Sin(mGunR), VectorMath2.Cos(mGunR), 0.0f);
 			ECvec outer, gripVec;
 			gripVec = mPGrip.wgPP - mP;
@@ -886,9 +885,7 @@ class WGPlayer : EcoBehave, IENDamaged {
 			// product each frame.
 			VectorMath2.OuterProduct(pos, gripVec, out outer);
 
-			tempR	= outer.z * 0.03125f * 4.0f;
-
-			mGunR += tempR;
+			mGunR += outer.z * 0.03125f * 4.0f;
 
 		}
 		++mShotMuz;
@@ -897,9 +894,9 @@ class WGPlayer : EcoBehave, IENDamaged {
 	private void ProcessPonny() {
 		ECMatrix matrix;
 
-		mPtnPonny = ((int)mDir == 0) ? Identifiers.SpriteId.WG_SPR_PLAYER_PT_00L : Identifiers.SpriteId.WG_SPR_PLAYER_PT_00R;
+		mPtnPonny = (mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? Identifiers.SpriteId.WG_SPR_PLAYER_PT_00L : Identifiers.SpriteId.WG_SPR_PLAYER_PT_00R;
 		{
-			float	h = (((int)mDir == 0) ? -1.0f : 1.0f);
+			float	h = ((mDir == DirEnum.WG_PLAYER_DIR_LEFT) ? -1.0f : 1.0f);
 			// Offsets are written for facing right and mirrored for facing left.
 			mPonnyO.x *= h;
 		}
