@@ -18,7 +18,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
     protected int           mCt;
     protected Identifiers.SpriteId mPtn;
     protected int           mACt;
-    protected WGEShooter    Shooter;
+    protected WGEShooter    mShooter;
     protected int           mHP;
     protected bool          mDamage;
     private ENDamaged mDamaged;
@@ -26,7 +26,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
     public WGBossBit(WGBossManGrip inGrip, float inR, float inRV, float inRad) : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY_B) {
         mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
         mHanged  = new WGHanged(this);
-        Shooter = new WGEShooter();
+        mShooter = new WGEShooter();
         // Each bit adds HP_DEF to the grip total, which the boss then overwrites with its own
         // HP_DEF.
         mGrip = inGrip; EcoScratch.esRetain(mGrip); mGrip.wgHP += HP_DEF;
@@ -38,7 +38,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
         mCt  = 0;
         mPtn = Identifiers.SpriteId.WG_SPR_BOSS_BIT_00;
         mACt = 0;
-        Shooter.wgeEnd();
+        mShooter.wgeEnd();
         mHP = HP_DEF; mDamage = false;
         mDamaged.endedEnable = false;
     }
@@ -75,7 +75,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
         switch(mPhase) {
             case 0://Fly-up
                 if(mGrip.wgActive) {
-                    Shooter.wgeStart(3, 0);
+                    mShooter.wgeStart(3, 0);
                     // Bits cannot take damage until the boss becomes active.
                     mDamaged.endedEnable = true;
                     mPhase++;
@@ -95,7 +95,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
         matP.Transform = Matrix4.RotationZ(mR);
         // Shots start DED_RAD units out, rotated with the orbit angle.
         matP.ecVectorPostMult(ref pos); pos += mP;
-        Shooter.wgeProcess(ref pos, mR);
+        mShooter.wgeProcess(ref pos, mR);
         return true;
     }
     public override void ebRender() {

@@ -28,34 +28,34 @@ class WGBossMan : EcoBehave, IENDamaged, IWGHanged {
     private const float MARGIN_X = 200f;
     //メンバ変数
     protected WGBossManGrip mGrip;
-    protected ECvec Target;       //動作中心座標
-    protected float OrbitAngle;   //動作角度
-    protected float OrbitSpeed;   //角度の変化方向
-    protected float OrbitRadius;  //動作半径      
+    protected ECvec mTarget;       //動作中心座標
+    protected float mOrbitAngle;   //動作角度
+    protected float mOrbitSpeed;   //角度の変化方向
+    protected float mOrbitRadius;  //動作半径      
     protected float mHosei;   //縦方向の可動幅補正値
     protected int   mPhase;
     protected int   mCt;
     protected Identifiers.SpriteId mPtn;
     protected int     mACt;
-    protected WGEShooter Shooter;
+    protected WGEShooter mShooter;
     protected bool    mDamage;
     private ENDamaged mDamaged;
     private WGHanged  mHanged;
     public WGBossMan() : base((int)Identifiers.WG_BEHAVIOR.WG_BEHAVIOR_ENEMY) {
         mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_ENEMY);
         mHanged = new WGHanged(this);
-        Shooter = new WGEShooter();
+        mShooter = new WGEShooter();
         WorkAccessor.Work().wgwBossN += 1;
         mGrip = new WGBossManGrip();
         mGrip.wgActive = false;
         // Starts below the screen at y=960 and rises as mHosei shrinks.
         mGrip.wgP  = new ECvec(WGDef.WG_SCREEN_X / 2.0f, WGDef.WG_SCREEN_Y * 2f, 0f);
-        Target  = mGrip.wgP;
-        OrbitAngle = 0f; OrbitSpeed = VectorMath2.Sign(VectorMath2.RandomFS());
-        OrbitRadius = 232f; mHosei = 400f;
+        mTarget  = mGrip.wgP;
+        mOrbitAngle = 0f; mOrbitSpeed = VectorMath2.Sign(VectorMath2.RandomFS());
+        mOrbitRadius = 232f; mHosei = 400f;
         mPhase = 0; mCt  = 0;
         mPtn   = Identifiers.SpriteId.WG_SPR_BOSS_MAN_00; mACt = 0;
-        Shooter.wgeEnd();
+        mShooter.wgeEnd();
         mGrip.wgHP = HP_DEF;  mDamage = false;
         mDamaged.endedEnable = false;
         PutBit();
@@ -97,25 +97,25 @@ class WGBossMan : EcoBehave, IENDamaged, IWGHanged {
                 if((--mCt) <= 0) {
                     mDamaged.endedEnable = true;
                     mGrip.wgActive = true;
-                    Shooter.wgeStart(5, 0);
+                    mShooter.wgeStart(5, 0);
                     mPhase++;
                 }
                 break;
             case 2:
                 // The angle advances by a per-frame fraction of a full turn, with direction sign
                 // set at random.
-                OrbitAngle += VectorMath2.RPC(20f * 60.0f) * VectorMath2.M_2PI * OrbitSpeed;
+                mOrbitAngle += VectorMath2.RPC(20f * 60.0f) * VectorMath2.M_2PI * mOrbitSpeed;
                 break;
         }
-        Target = new ECvec(-VectorMath2.Sin(OrbitAngle) * OrbitRadius + WGDef.WG_SCREEN_X / 2, VectorMath2.Cos(OrbitAngle) * OrbitRadius + WGDef.WG_SCREEN_Y / 2, 0.0f);
+        mTarget = new ECvec(-VectorMath2.Sin(mOrbitAngle) * mOrbitRadius + WGDef.WG_SCREEN_X / 2, VectorMath2.Cos(mOrbitAngle) * mOrbitRadius + WGDef.WG_SCREEN_Y / 2, 0.0f);
         // Horizontal travel is limited to 120..520 on a 640-wide screen.
-        Target.x = VectorMath2.Clamp(Target.x, WGDef.WG_SCREEN_X / 2 - MARGIN_X, WGDef.WG_SCREEN_X / 2 + MARGIN_X);
-        Target.y = VectorMath2.Clamp(Target.y, WGDef.WG_SCREEN_Y / 2 - mHosei, WGDef.WG_SCREEN_Y / 2 + mHosei);
+        mTarget.x = VectorMath2.Clamp(mTarget.x, WGDef.WG_SCREEN_X / 2 - MARGIN_X, WGDef.WG_SCREEN_X / 2 + MARGIN_X);
+        mTarget.y = VectorMath2.Clamp(mTarget.y, WGDef.WG_SCREEN_Y / 2 - mHosei, WGDef.WG_SCREEN_Y / 2 + mHosei);
         ECvec value;
-        // Moves 1/16 of the remaining distance per frame, easing toward Target.
-        value = Target - mGrip.wgP;   mGrip.wgP += (value * 0.0625f);//追従の拘束
+        // Moves 1/16 of the remaining distance per frame, easing toward mTarget.
+        value = mTarget - mGrip.wgP;   mGrip.wgP += (value * 0.0625f);//追従の拘束
         ECvec shotP = mGrip.wgP;
-        Shooter.wgeProcess(ref shotP, 0f);
+        mShooter.wgeProcess(ref shotP, 0f);
         return true;
     }
     public override void ebRender() {

@@ -676,7 +676,7 @@ class EngineOpening : WGEngine
 	};
 	protected int mPhase;
 	private int mCt;
-	protected Koma[] Panels = new Koma[] { new Koma(), new Koma(), new Koma(), new Koma() };
+	protected Koma[] mPanels = new Koma[] { new Koma(), new Koma(), new Koma(), new Koma() };
 	private int mKN;
 	private XMixInput mInput = new XMixInput();
 
@@ -685,22 +685,22 @@ class EngineOpening : WGEngine
 		mPhase = 0;
 		mCt = 0;
 
-		Panels[0].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_00;
-		Panels[0].X = 320.0f;
-		Panels[0].Y = 0.0f;
-		Panels[0].Alpha = 0.0f;
-		Panels[1].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_01;
-		Panels[1].X = 320.0f;
-		Panels[1].Y = 240.0f;
-		Panels[1].Alpha = 0.0f;
-		Panels[2].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_02;
-		Panels[2].X = 0.0f;
-		Panels[2].Y = 0.0f;
-		Panels[2].Alpha = 0.0f;
-		Panels[3].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_03;
-		Panels[3].X = 0.0f;
-		Panels[3].Y = 240.0f;
-		Panels[3].Alpha = 0.0f;
+		mPanels[0].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_00;
+		mPanels[0].X = 320.0f;
+		mPanels[0].Y = 0.0f;
+		mPanels[0].Alpha = 0.0f;
+		mPanels[1].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_01;
+		mPanels[1].X = 320.0f;
+		mPanels[1].Y = 240.0f;
+		mPanels[1].Alpha = 0.0f;
+		mPanels[2].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_02;
+		mPanels[2].X = 0.0f;
+		mPanels[2].Y = 0.0f;
+		mPanels[2].Alpha = 0.0f;
+		mPanels[3].Pattern = Identifiers.SpriteId.WG_SPR_OPENING_03;
+		mPanels[3].X = 0.0f;
+		mPanels[3].Y = 240.0f;
+		mPanels[3].Alpha = 0.0f;
 		mKN = 0;
 		AppStatus.BGMPlayer.Play( "c70_5", true, 0, 0 );
 	}
@@ -756,10 +756,10 @@ class EngineOpening : WGEngine
 				break;
 			case 1:
 				// Fades in over 96 frames, then holds each panel for 180 frames.
-				Panels[mKN].Alpha += 1.0f/( 12.0f * 8.0f );
-				if( Panels[mKN].Alpha > 1.0f )
+				mPanels[mKN].Alpha += 1.0f/( 12.0f * 8.0f );
+				if( mPanels[mKN].Alpha > 1.0f )
 				{
-					Panels[mKN].Alpha = 1.0f;
+					mPanels[mKN].Alpha = 1.0f;
 					mCt = 0;
 					mPhase++;
 				}
@@ -779,10 +779,10 @@ class EngineOpening : WGEngine
 				break;
 			case 3:
 				// Fades out four times faster, over 24 frames per panel, one panel after another.
-				Panels[mKN].Alpha -= 4.0f/( 12.0f * 8.0f );
-				if( Panels[mKN].Alpha < 0.0f )
+				mPanels[mKN].Alpha -= 4.0f/( 12.0f * 8.0f );
+				if( mPanels[mKN].Alpha < 0.0f )
 				{
-					Panels[mKN].Alpha = 0.0f;
+					mPanels[mKN].Alpha = 0.0f;
 					mKN++;
 					if( mKN == 4 )
 					{
@@ -807,8 +807,8 @@ class EngineOpening : WGEngine
 	public override void eeRender()
 	{
 		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_OP_HI].Texture(), new Vector2( 0.0f, 0.0f ), new Rectangle( 0, 0, 1, 1 ), Color.White, 0.0f, new Vector2( 0.0f, 0.0f ), new Vector2( 640.0f, 480.0f ), SpriteEffects.None, 0.0f );
-		// Panels are drawn at centre offset (+160, +120), each one quarter of the screen.
-		for( int i = 0; i < 4; i++ ) SpriteLoader.Set2D( Panels[i].Pattern, Panels[i].X + 160.0f, Panels[i].Y + 120.0f, 1.0f, new Color( 1.0f, 1.0f, 1.0f, Panels[i].Alpha ) );
+		// mPanels are drawn at centre offset (+160, +120), each one quarter of the screen.
+		for( int i = 0; i < 4; i++ ) SpriteLoader.Set2D( mPanels[i].Pattern, mPanels[i].X + 160.0f, mPanels[i].Y + 120.0f, 1.0f, new Color( 1.0f, 1.0f, 1.0f, mPanels[i].Alpha ) );
 		SpriteLoader.Draw2D();
 		SpriteLoader.Reset2D();
 	}

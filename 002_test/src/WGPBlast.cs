@@ -7,20 +7,20 @@ using Sce.PlayStation.Core;
 internal class WGPBlast : EcoBehave
 {
     /// <summary>
-    /// Moves every frame by Velocity and is never reset, so the blast drifts throughout its life.
+    /// Moves every frame by mVelocity and is never reset, so the blast drifts throughout its life.
     /// </summary>
-    protected ECvec Position;
-    protected float Rotation;
-    protected ECvec Velocity;
-    protected Identifiers.SpriteId Pattern;
+    protected ECvec mPosition;
+    protected float mRotation;
+    protected ECvec mVelocity;
+    protected Identifiers.SpriteId mPattern;
     /// <summary>
     /// Counts frames within the current animation pattern, from 0 to 3.
     /// </summary>
-    protected int Counter;
+    protected int mCounter;
     
     
     //--------------------------------------------------
-    // contractor
+    // constructor
     //
     public WGPBlast( 
         ref ECvec inP,
@@ -30,16 +30,16 @@ internal class WGPBlast : EcoBehave
     {
         // The ref parameter is read once into this field, so later changes to the caller's vector
         // do not move the blast.
-        Position=inP;
-        Rotation=inR;
+        mPosition=inP;
+        mRotation=inR;
         // Sets a unit vector pointing along the sprite's rotated up axis. The sine is negated so
         // the drift follows the drawn rotation. At a rotation of 0 the direction is (0, 1).
-        VectorMath2.VectorLoad( out Velocity, -VectorMath2.Sin(Rotation), VectorMath2.Cos(Rotation), 0.0f );
+        VectorMath2.VectorLoad( out mVelocity, -VectorMath2.Sin(mRotation), VectorMath2.Cos(mRotation), 0.0f );
         // Scales the direction to 2 pixels per frame.
-        VectorMath2.ScalaMult( 2.0f, ref Velocity );
+        VectorMath2.ScalaMult( 2.0f, ref mVelocity );
         
-        Pattern = Identifiers.SpriteId.WG_SPR_PBLAST_00;
-        Counter = 0;
+        mPattern = Identifiers.SpriteId.WG_SPR_PBLAST_00;
+        mCounter = 0;
     }
     
     //--------------------------------------------------
@@ -52,16 +52,16 @@ internal class WGPBlast : EcoBehave
     )
     {
         // Each pattern is held for 4 frames. With four patterns, the blast lasts 16 frames.
-        if( ++Counter >=4 ){
-            Pattern++;
-            Counter=0;
+        if( ++mCounter >=4 ){
+            mPattern++;
+            mCounter=0;
             // Returning false after the last pattern ends the object. This relies on PBLAST_00 to
             // _03 being consecutive identifier values.
-            if( Pattern > Identifiers.SpriteId.WG_SPR_PBLAST_03 ) return false;
+            if( mPattern > Identifiers.SpriteId.WG_SPR_PBLAST_03 ) return false;
         }
         // The move happens after the pattern check, so the frame that ends the blast does not move
         // it.
-        Position += Velocity;
+        mPosition += mVelocity;
         
         return true;
     }
@@ -74,9 +74,9 @@ internal class WGPBlast : EcoBehave
     {
         // Drawn at the blast's own rotation with a scale of 2.
         SpriteLoader.Set2DR(
-            Pattern,
-            Position,
-            Rotation,
+            mPattern,
+            mPosition,
+            mRotation,
             2f,
             Microsoft.Xna.Framework.Graphics.Color.White
             );

@@ -40,7 +40,7 @@ internal class WGPin :
     /// Switches between PIN_00 and PIN_01 as an idle animation.
     /// </summary>
     protected Identifiers.SpriteId mPtn;
-    protected int AnimCounter;
+    protected int mAnimCounter;
     
     
     public WGPin(
@@ -54,7 +54,7 @@ internal class WGPin :
         mP = inP;
         
         mPtn=Identifiers.SpriteId.WG_SPR_PIN_00;
-        AnimCounter=0;
+        mAnimCounter=0;
     }
     
     /// <summary>
@@ -86,10 +86,10 @@ internal class WGPin :
         }
         
         // Stander pose effect
-        mPtn = (Identifiers.SpriteId)((int)(Identifiers.SpriteId.WG_SPR_PIN_00) + ((AnimCounter>>4) & 0x1));
+        mPtn = (Identifiers.SpriteId)((int)(Identifiers.SpriteId.WG_SPR_PIN_00) + ((mAnimCounter>>4) & 0x1));
         // The pattern alternates every 16 frames, because bit 4 of the counter selects the sprite.
         // The counter grows without a limit, but the masking keeps the offset at 0 or 1.
-        AnimCounter++;
+        mAnimCounter++;
         
         return  true;
     }
