@@ -73,12 +73,12 @@ internal class WGEShot :EcoBehave, IENDamager {
 		switch( mType ) {
 		case WG_ESHOT_TYPE.WG_ESHOT_TYPE_MARU:
 			// MARU toggles frames every 8 ticks, HARI every 2.
-			mPtn = (Identifiers.SpriteId)( (int)Identifiers.SpriteId.WG_SPR_ESHOT_A00
-				+ ( ( mCt >> 3 ) & 1 ) );
+			mPtn = Identifiers.SpriteId.WG_SPR_ESHOT_A00
+				+ ( ( mCt >> 3 ) & 1 );
 			break;
 		case WG_ESHOT_TYPE.WG_ESHOT_TYPE_HARI:
-			mPtn = (Identifiers.SpriteId)( (int)Identifiers.SpriteId.WG_SPR_ESHOT_B00
-				+ ( ( mCt >> 1 ) & 1 ) );
+			mPtn = Identifiers.SpriteId.WG_SPR_ESHOT_B00
+				+ ( ( mCt >> 1 ) & 1 );
 			break;
 		}
 		mCt++;

@@ -86,7 +86,7 @@ internal class WGPin :
         }
         
         // Stander pose effect
-        mPtn = (Identifiers.SpriteId)((int)(Identifiers.SpriteId.WG_SPR_PIN_00) + ((mAnimCounter>>4) & 0x1));
+        mPtn = Identifiers.SpriteId.WG_SPR_PIN_00 + ((mAnimCounter>>4) & 0x1);
         // The pattern alternates every 16 frames, because bit 4 of the counter selects the sprite.
         // The counter grows without a limit, but the masking keeps the offset at 0 or 1.
         mAnimCounter++;

@@ -62,7 +62,7 @@ class wgSetting {
 
 		//!< 各種設定を反映
 		MPVorbis.BaseVolume = sOption[ (int)OPTION.VOLUME_BGM ].Val / 100f;
-		SoundManager.SetBaseVolume( ((float)sOption[ (int)OPTION.VOLUME_SE ].Val) / 100f );
+		SoundManager.SetBaseVolume( sOption[ (int)OPTION.VOLUME_SE ].Val / 100f );
 		// Vibration is switched on or off for input slots 0 to 3 together.
 		for( int i = 0; i < 4; i++ ) {
 			if( sOption[ (int)OPTION.VIBRATION ].Val != 0 ) {

@@ -25,7 +25,7 @@ class wgSprite {
             if(SpriteLoader.Textures[(uint)ecs.tex] == null) continue;
             SpriteBatch.CELL c = new SpriteBatch.CELL();
             c.tex = SpriteLoader.Textures[(uint)ecs.tex].Texture();
-            c.w = (float)ecs.w; c.h = (float)ecs.h;
+            c.w = ecs.w; c.h = ecs.h;
             // UVs are normalized by texture size, e.g. u=32 on a 256-wide texture gives tu0=0.125.
             c.tu0 = (float)ecs.u / c.tex.Width; c.tv0 = (float)ecs.v / c.tex.Height;
             c.tu1 = (float)(ecs.u + ecs.w) / c.tex.Width; c.tv1 = (float)(ecs.v + ecs.h) / c.tex.Height;
