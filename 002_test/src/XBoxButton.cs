@@ -9,9 +9,6 @@ using Microsoft.Xna.Framework.Input;
 
 using Sce.PlayStation.Core;
 
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework;
-
 class XBoxButton : XTask
 {
 	public enum IMAGE
@@ -50,7 +47,7 @@ class XBoxButton : XTask
 
 	protected override void OnDelete()
 	{
-		// mButton is never assigned in the shown code, so the null check stops Delete from being
+		// mButton is never assigned, so the null check stops Delete from being
 		// called on nothing.
 		if (mButton != null)
 		{

@@ -12,11 +12,11 @@ class VSyncRegistry
 	
 	private IVSync	mVSync;
 	
-	public VSyncRegistry(IVSync qSync)
+	public VSyncRegistry(IVSync vsync)
 	{
-		mVSync = qSync;
+		mVSync = vsync;
 		lock (sLockObj) {
-			sList.Add(qSync);
+			sList.Add(vsync);
 		}
 	}
 	

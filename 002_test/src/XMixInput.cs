@@ -30,7 +30,7 @@ class XMixInput : XInput
 		}
 	}
 
-	/// @biref タスクを終了する際に呼び出されるルーチン
+	/// @brief タスクを終了する際に呼び出されるルーチン
 	protected override void OnDelete()
 	{
 		// Slots left null by the mask are skipped; base.OnDelete runs last so the child inputs are
@@ -57,17 +57,17 @@ class XMixInput : XInput
 		}
 		// Sticks are summed per axis before clamping, so two pads pushed the same way do not
 		// exceed full deflection: (1,0)+(1,0) gives (1,0).
-		Vector2 x = Vector2.Zero;
-		Vector2 y = Vector2.Zero;
+		Vector2 left = Vector2.Zero;
+		Vector2 right = Vector2.Zero;
 		for (int i = 0; i < mInput.Length; i++) {
 			if (mInput[i] != null) {
-				x += mInput[i].LeftStick(0f);
-				y += mInput[i].RightStick(0f);
+				left += mInput[i].LeftStick(0f);
+				right += mInput[i].RightStick(0f);
 			}
 		}
 		// Both sticks are clamped separately, so each stays within the unit circle.
-		mLeftStick = StickClamp(ref x);
-		mRightStick = StickClamp(ref y);
+		mLeftStick = StickClamp(ref left);
+		mRightStick = StickClamp(ref right);
 	}
 
 	/// <summary>
@@ -111,7 +111,7 @@ class XMixInput : XInput
 	/// </summary>
 	/// <param name="a">有効角度</param>
 	/// <returns>スティックの強さと方向</returns>
-	public new Vector2 MixStick(float a)
+	public Vector2 MixStick(float a)
 	{
 		// Both left and right sticks of every pad feed one vector, so either stick steers the
 		// result.
