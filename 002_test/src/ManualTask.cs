@@ -63,7 +63,7 @@ class ManualTask : XProcess
     {
         // Worked example with a 960-wide screen and screenSize.X of 960: baseLeft = 480 - 320 =
         // 160, WIDTH = 760, OFFSET_X = 480 - 160 - 380 = -60.
-        int baseLeft = (int)Globals.graphics.Screen.Width / 2 - 320;
+        int baseLeft = Globals.graphics.Screen.Width / 2 - 320;
         WIDTH = (int)Globals.screenSize.X - 200;
         // This shift centres a block that is WIDTH wide on screen. Every ObjStruct adds it, so
         // layout code works in unshifted coordinates.
@@ -197,8 +197,8 @@ class ManualTask : XProcess
             case 0:
                 // The 240 and 544 terms scale the arrow distance from 240 with screen height. With
                 // screenSize.Y of 544 the arrows sit at y 0 and 480.
-                mArrow[0] = new ManualArrowTask(true, 320, 240 - 240 * Globals.screenSize.Y / 544 + 0);
-                mArrow[1] = new ManualArrowTask(false, 320, 240 + 240 * Globals.screenSize.Y / 544 - 0);
+                mArrow[0] = new ManualArrowTask(true, 320, 240 - 240 * Globals.screenSize.Y / 544);
+                mArrow[1] = new ManualArrowTask(false, 320, 240 + 240 * Globals.screenSize.Y / 544);
                 BGQ().Append(mArrow[0], mArrow[1]);
 
                 float x = 16;
@@ -270,8 +270,8 @@ class ManualTask : XProcess
 
                 // The second pair of arrows sits at the same place as the first and is built with
                 // an extra 0.4 argument. Both pairs share the same visibility rules below.
-                mArrowHi[0] = new ManualArrowTask(true, 320, 240 - 240 * Globals.screenSize.Y / 544 + 0, 0.4f);
-                mArrowHi[1] = new ManualArrowTask(false, 320, 240 + 240 * Globals.screenSize.Y / 544 - 0, 0.4f);
+                mArrowHi[0] = new ManualArrowTask(true, 320, 240 - 240 * Globals.screenSize.Y / 544, 0.4f);
+                mArrowHi[1] = new ManualArrowTask(false, 320, 240 + 240 * Globals.screenSize.Y / 544, 0.4f);
                 BGQ().Append(mArrowHi[0], mArrowHi[1]);
 
                 mPhase++;
@@ -382,7 +382,7 @@ class ManualTask : XProcess
                 switch (str[1])
                 {
                 case '{':
-                    col = new Color((byte)64, (byte)192, (byte)255, (byte)255);
+                    col = new Color(64, 192, 255, 255);
                     str = str.Substring(2);
                     continue;
                 case '}':

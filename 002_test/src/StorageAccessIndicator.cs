@@ -43,7 +43,7 @@ class StorageAccessIndicator : XTask
 
 		// The band spans from x -160 over 960 wide and is centred vertically on the text row; row
 		// mY maps to pixels as mY*8*zoom, with zoom 2 giving 16 pixels per row.
-		mBoxFill = new MBoxFill(-160f, mY * 8 * mZoom + 4f * mZoom, 960f, 8f * mZoom + 8f * mZoom, new Color((byte)0, (byte)0, (byte)0, (byte)192));
+		mBoxFill = new MBoxFill(-160f, mY * 8 * mZoom + 4f * mZoom, 960f, 8f * mZoom + 8f * mZoom, new Color(0, 0, 0, 192));
 		mBoxFill.SetCenter(0f, 0.5f);
 		// Negative Z places the band behind the text printed at the same spot.
 		mBoxFill.SetZ(-1f);

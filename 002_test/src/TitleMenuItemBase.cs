@@ -56,7 +56,7 @@ class TitleMenuItemBase : XTask
 				++mCt;
 				// Bit 2 of the counter toggles every 4 frames, so the decided item alternates
 				// white and orange-red at 8 frames per cycle.
-				mColor = ((mCt >> 2) & 1) != 0 ? Color.White : new Color((byte)255, (byte)32, (byte)0, (byte)255);
+				mColor = ((mCt >> 2) & 1) != 0 ? Color.White : new Color(255, 32, 0, 255);
 				break;
 		}
 	}
