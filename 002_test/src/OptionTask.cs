@@ -13,7 +13,7 @@ internal class OptionTask:XProcess {
 	/// Snapshot of all ten option values, compared against the live values to decide whether a save
 	/// is needed.
 	/// </summary>
-	int[] mLastSetting = new int[ 10 ];
+	int[] mLastSetting = new int[ (int)wgSetting.OPTION.MAX ];
 	List<OptionItemBase> mItem = new List<OptionItemBase>();
 
 	XMixInput mInput = new XMixInput();
@@ -48,9 +48,8 @@ internal class OptionTask:XProcess {
 			BGQ().Append( ob );
 		}
 
-		// Ten matches the option count up to MAX; the snapshot must cover every value that Save
-		// writes.
-		for( int i = 0; i < 10; i++ ) {
+		// The snapshot must cover every value that Save writes.
+		for( int i = 0; i < (int)wgSetting.OPTION.MAX; i++ ) {
 			mLastSetting[ i ] = wgSetting.sOption[ i ].Val;
 		}
 
@@ -84,7 +83,7 @@ internal class OptionTask:XProcess {
 			mItem[ i ].OnKey( 0, 0 );
 		}
 		if( resetChange ) {
-			for( int i = 0; i < 10; i++ ) {
+			for( int i = 0; i < (int)wgSetting.OPTION.MAX; i++ ) {
 				mLastSetting[ i ] = wgSetting.sOption[ i ].Val;
 			}
 		}
@@ -151,7 +150,7 @@ internal class OptionTask:XProcess {
 	}
 
 	bool IsSettingChanged() {
-		for( int i = 0; i < 10; i++ ) {
+		for( int i = 0; i < (int)wgSetting.OPTION.MAX; i++ ) {
 			if( wgSetting.sOption[ i ].Val != mLastSetting[ i ] ) {
 				return true;
 			}
@@ -378,7 +377,7 @@ internal class OptionTask:XProcess {
 			// the scale moves 1/256 of the way toward 2 each frame.
 			mAlpha = VectorMath2.UpperClamp( mAlpha + ( 1f / 192f ), 1 );
 
-			mSinWave += 0.09817477f;
+			mSinWave += MathConstants._32PI;
 			mScale += ( 2 - mScale ) * ( 1 / 256f );
 			eeProcessBehave();
 		}

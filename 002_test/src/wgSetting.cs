@@ -1,8 +1,8 @@
 using System.IO;
 
 class wgSetting {
-	private static bool q = false;
-	public static bool IsInit { get { return q; } set { q = value; } }
+	private static bool sIsInit = false;
+	public static bool IsInit { get { return sIsInit; } set { sIsInit = value; } }
 
 	public enum OPTION {
 		VIBRATION = 0,
