@@ -270,9 +270,9 @@ class OptionItemExit : OptionItemBase
 
 	public override int OnKey(uint key, uint keyPressed)
 	{
-		// Return 1 asks the owner to leave the options screen; 0 means stay.
+		// EVENT_EXIT asks the owner to leave the options screen; 0 means stay.
 		if ((keyPressed & XInput.KEY_DECIDE) != 0)
-			return 1;
+			return EVENT_EXIT;
 
 		return 0;
 	}
@@ -295,9 +295,9 @@ class OptionItemRanking : OptionItemBase
 
 	public override int OnKey(uint key, uint keyPressed)
 	{
-		// Return 10 is a separate result from exit, used for the ranking choice.
+		// EVENT_RANKING is a separate result from exit, used for the ranking choice.
 		if ((keyPressed & XInput.KEY_DECIDE) != 0)
-			return 10;
+			return EVENT_RANKING;
 
 		return 0;
 	}

@@ -57,7 +57,7 @@ class PauseTask : XProcess
 				break;
 			case 1:
 				MPVorbis.mpStop();
-				EcoEngine.eeKick(1);
+				EcoEngine.eeKick((int)Identifiers.WG_ENGINE.WG_ENGINE_TITLE);
 				EcoEngine.eeEngine().eeKeep();
 				EcoEngine.eeDeleteEngine();
 				break;

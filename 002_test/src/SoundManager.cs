@@ -63,23 +63,22 @@ internal class SoundManager {
 
 		// Every id below WG_SE_NUM needs an entry here, because the loading loop looks each one up
 		// and a missing key throws.
-		var hash = new Dictionary<SoundEffectId, string>();
-		hash.Add(SoundEffectId.WG_SE_START,"SE_start");
-		hash.Add(SoundEffectId.WG_SE_BOUND,"SE_bound");
-		hash.Add(SoundEffectId.WG_SE_KICK,"SE_kick");
-		hash.Add(SoundEffectId.WG_SE_SHOOT,"SE_shoot");
-		hash.Add(SoundEffectId.WG_SE_FIX,"SE_fix");
-		hash.Add(SoundEffectId.WG_SE_SHOT,"SE_shot");
-		hash.Add(SoundEffectId.WG_SE_DAMAGE,"SE_damage");
-		hash.Add(SoundEffectId.WG_SE_DEAD,"SE_dead");
-		hash.Add(SoundEffectId.WG_SE_HIT,"SE_hit");
-		hash.Add(SoundEffectId.WG_SE_BOMB,"SE_bomb");
-		hash.Add(SoundEffectId.WG_SE_BOMB2,"SE_bomb2");
-		hash.Add(SoundEffectId.WG_SE_PI,"SE_pi");
-		hash.Add(SoundEffectId.WG_SE_1UP,"SE_1up");
-		hash.Add(SoundEffectId.WG_SE_ITEM,"SE_item");
-		hash.Add(SoundEffectId.WG_SE_GOVER,"SE_gover");
-		mHash = hash;
+		mHash = new Dictionary<SoundEffectId, string>();
+		mHash.Add(SoundEffectId.WG_SE_START,"SE_start");
+		mHash.Add(SoundEffectId.WG_SE_BOUND,"SE_bound");
+		mHash.Add(SoundEffectId.WG_SE_KICK,"SE_kick");
+		mHash.Add(SoundEffectId.WG_SE_SHOOT,"SE_shoot");
+		mHash.Add(SoundEffectId.WG_SE_FIX,"SE_fix");
+		mHash.Add(SoundEffectId.WG_SE_SHOT,"SE_shot");
+		mHash.Add(SoundEffectId.WG_SE_DAMAGE,"SE_damage");
+		mHash.Add(SoundEffectId.WG_SE_DEAD,"SE_dead");
+		mHash.Add(SoundEffectId.WG_SE_HIT,"SE_hit");
+		mHash.Add(SoundEffectId.WG_SE_BOMB,"SE_bomb");
+		mHash.Add(SoundEffectId.WG_SE_BOMB2,"SE_bomb2");
+		mHash.Add(SoundEffectId.WG_SE_PI,"SE_pi");
+		mHash.Add(SoundEffectId.WG_SE_1UP,"SE_1up");
+		mHash.Add(SoundEffectId.WG_SE_ITEM,"SE_item");
+		mHash.Add(SoundEffectId.WG_SE_GOVER,"SE_gover");
 
 		for (int i = 0; i < (int)SoundEffectId.WG_SE_NUM; i ++ ) {
 			// For example, WG_SE_START loads /Application/sound/se/SE_start.wav.
