@@ -75,7 +75,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
         switch(mPhase) {
             case 0://Fly-up
                 if(mGrip.wgActive) {
-                    mShooter.wgeStart(3, 0);
+                    mShooter.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_H2, 0);
                     // Bits cannot take damage until the boss becomes active.
                     mDamaged.endedEnable = true;
                     mPhase++;

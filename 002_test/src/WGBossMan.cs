@@ -97,7 +97,7 @@ class WGBossMan : EcoBehave, IENDamaged, IWGHanged {
                 if((--mCt) <= 0) {
                     mDamaged.endedEnable = true;
                     mGrip.wgActive = true;
-                    mShooter.wgeStart(5, 0);
+                    mShooter.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_M1, 0);
                     mPhase++;
                 }
                 break;
@@ -140,28 +140,28 @@ class WGBossMan : EcoBehave, IENDamaged, IWGHanged {
     public ECvec HangPosition() { return mGrip.wgP; }
     public float wghRadius() { return 32f;}
     private void PutBit() {
-        float del, den, dis, mus;
+        float angleStep, angle, ringRadius, spin;
         // Bits grow by 2 every 8 depth levels, capped at 64; e.g. depth 16 gives 7.
-        int nah = 3 + WorkAccessor.Work().wgwGetDepth() / 8 * 2;
-        nah = nah > 64 ? 64 : nah;
-        dis = DED_RAD;
-        mus = 1f;
-        int md = 5;
-        int nc;
+        int rest = 3 + WorkAccessor.Work().wgwGetDepth() / 8 * 2;
+        rest = rest > 64 ? 64 : rest;
+        ringRadius = DED_RAD;
+        spin = 1f;
+        int ringSize = 5;
+        int count;
         // Rings hold 5, 10, 15... bits, each 48 units further out and spinning the opposite way; 7
         // bits gives rings of 5 and 2.
-        while(nah > 0) {
-            nc = nah > md ? md : nah;
-            den = VectorMath2.RandomFS(VectorMath2.M_PI);
-            del = VectorMath2.M_2PI / nc;
-            for(int i = 0; i < nc; i++) {
-                new WGBossBit(mGrip, den, VectorMath2.RPC(320f) * VectorMath2.M_PI * mus, dis);
-                den += del;
+        while(rest > 0) {
+            count = rest > ringSize ? ringSize : rest;
+            angle = VectorMath2.RandomFS(VectorMath2.M_PI);
+            angleStep = VectorMath2.M_2PI / count;
+            for(int i = 0; i < count; i++) {
+                new WGBossBit(mGrip, angle, VectorMath2.RPC(320f) * VectorMath2.M_PI * spin, ringRadius);
+                angle += angleStep;
             }
-            dis += DED_RAD;
-            nah -= md;
-            md  += 5;
-            mus *= -1f;
+            ringRadius += DED_RAD;
+            rest -= ringSize;
+            ringSize  += 5;
+            spin *= -1f;
         }
     }
 }

@@ -22,7 +22,7 @@ internal class WGEShooter {
 	protected int	mMax;
 
 	public WGEShooter() {
-		mType = 0;
+		mType = (int)WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_NOP;
 		mPhase = 0;
 		mCt = 0;
 		mNum = 0;
@@ -67,7 +67,7 @@ internal class WGEShooter {
 	//! 射撃終了
 	public void	wgeEnd( ) {
 		// Resets to NOP so later wgeProcess calls fire nothing until wgeStart.
-		mType = 0;
+		mType = (int)WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_NOP;
 	}
 
 	private void	ProcessTypeH0( ref ECvec inP, float inR ) {

@@ -43,7 +43,7 @@ class WGZakoAhiru : EcoBehave, IENDamaged, IWGHanged {
 		mPtn = Identifiers.SpriteId.WG_SPR_ZAKO_AHIRU_00L;
 		mAA = 0;
 		mSht = new WGEShooter();
-		mSht.wgeStart(2, 64);
+		mSht.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_H1, 64);
 		mHP = 3;
 		mDamage = false;
 		mDamaged.endedEnable = true;

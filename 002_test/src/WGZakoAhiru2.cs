@@ -54,7 +54,7 @@ class WGZakoAhiru2 : EcoBehave, IENDamaged, IWGHanged {
 		if (WorkAccessor.Work().wgwGetDepth() > 200) { mPtnL = Identifiers.SpriteId.WG_SPR_ZAKO_AHIRU_03L; mPtnR = Identifiers.SpriteId.WG_SPR_ZAKO_AHIRU_03R; }
 		mPtn = mPtnL;
 		mAA = 0;
-		mSht.wgeStart(2, 64);
+		mSht.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_H1, 64);
 		mHP = 3;
 		mDamage = false;
 		mDamaged.endedEnable = true;

@@ -35,7 +35,7 @@ class WGZakoCannon : EcoBehave, IENDamaged, IWGHanged {
 		mPtn = Identifiers.SpriteId.WG_SPR_ZAKO_CANNON_WOOD;
 		mACt = 0;
 		mSht = new WGEShooter();
-		mSht.wgeStart(1, 96);
+		mSht.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_H0, 96);
 		mHP = HP_DEF;
 		mDamage = false;
 		mDamaged.endedEnable = true;

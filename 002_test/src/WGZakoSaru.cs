@@ -110,7 +110,7 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 				// Phase 0 waits 160 frames, then starts a burst and moves to phase 1.
 				if (++mPhaseTimer >= 160)
 				{
-					mShooter.wgeStart(4, 0);		//’e‚¶‚å‚¤‚¢’†
+					mShooter.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_M0, 0);		//’e‚¶‚å‚¤‚¢’†
 					mPhaseTimer = 0;
 					mPhase ++;
 				}
