@@ -392,19 +392,19 @@ class EngineGame : WGEngine
 				// Layout 0 places five slots at x 120 to 520, layout 1 three at 120, 320 and 520,
 				// and layout 2 two at 220 and 420.
 				for( int i = 120; i <= 520; i += 100 ){
-					VectorMath2.VectorLoad( out pos, (float)i, inY, 0.0f );
+					VectorMath2.VectorLoad( out pos, i, inY, 0.0f );
 					if( VectorMath2.RandomFU() < ptprob ) new WGZakoCannon( ref pos ); else new WGPin( pos );
 				}
 				break;
 			case 1:
 				for( int i = 120; i <= 520; i += 200 ){
-					VectorMath2.VectorLoad( out pos, (float)i, inY, 0.0f );
+					VectorMath2.VectorLoad( out pos, i, inY, 0.0f );
 					if( VectorMath2.RandomFU() < ptprob ) new WGZakoCannon( ref pos ); else new WGPin( pos );
 				}
 				break;
 			case 2:
 				for( int i = 220; i <= 420; i += 200 ){
-					VectorMath2.VectorLoad( out pos, (float)i, inY, 0.0f );
+					VectorMath2.VectorLoad( out pos, i, inY, 0.0f );
 					if( VectorMath2.RandomFU() < ptprob ) new WGZakoCannon( ref pos ); else new WGPin( pos );
 				}
 				break;

@@ -63,8 +63,6 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 		mDamage = false;
 		
 		mDamaged.endedEnable = true;
-
-		return;
 	}
 
 	public override void Delete()
@@ -75,7 +73,6 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 		WorkAccessor.Work().wgwZakoN -= 1;
 
 		base.Delete();
-		return;
 	}
 
 	~WGZakoSaru()
@@ -102,7 +99,7 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 
 				return false;
 			}
-		};
+		}
 
 		switch(mPhase)
 		{
@@ -185,7 +182,7 @@ class WGZakoSaru : EcoBehave, IENDamaged, IWGHanged
 		{
 			mDamage = true;
 		    return true;
-		};
+		}
 		return false;
 	}
 	/* ‚·‚è”²‚¯”»’è */
