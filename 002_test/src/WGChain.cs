@@ -19,7 +19,7 @@ class WGChain : IENDamaged {
     protected ECvec          mPV;
     private ENDamaged        mDamaged;
     public WGChain(WGPlayerGrip inPGrip, ECvec inP) {
-        // Damage group NO0 differs from the enemies' NO1.
+        // The chain is in the player's damage group, not the enemies'.
         mDamaged = new ENDamaged(this, (uint)ENDamaged.ENDAMAGED_TYPE.ENDAMAGED_TYPE_PLAYER);
         mPGrip = inPGrip;     EcoScratch.esRetain(mPGrip);
         mPrevGrip  = null;

@@ -132,7 +132,7 @@ internal class WGEXItem :EcoBehave {
 	/// radius 16*s moving outward at speed s.
 	/// </summary>
 	public static void	wgeSet( ref ECvec inP, int inBaseNum) {
-		ECvec			a, b, c;
+		ECvec			dir, pos, vel;
 		float			advD, d, s;
 		int				num, addStep, i;
 
@@ -148,10 +148,10 @@ internal class WGEXItem :EcoBehave {
 			d = VectorMath2.RandomFS( VectorMath2.kPI );
 			advD = VectorMath2.k360D / addStep;
 			for( i = 0; i < addStep; i++ ) {
-				VectorMath2.VectorLoad( out a, -VectorMath2.Sin( d ), VectorMath2.Cos( d ), 0f );
-				b = inP + a * ( 16f * s );
-				VectorMath2.ScalaMult( s, a, out c );
-				new WGEXItem( ref b, c );
+				VectorMath2.VectorLoad( out dir, -VectorMath2.Sin( d ), VectorMath2.Cos( d ), 0f );
+				pos = inP + dir * ( 16f * s );
+				VectorMath2.ScalaMult( s, dir, out vel );
+				new WGEXItem( ref pos, vel );
 				d += advD;
 			}
 			s++;

@@ -45,7 +45,7 @@ internal class WGFragment :EcoBehave {
 			}
 			// Gravity 0.2 per tick, then drag removes 1/64 of velocity.
 			mPV.y += 0.2f;
-			mPV -= mPV * 0.015625f;		// 1/64
+			mPV -= mPV * MathConstants._64F;
 			mP += mPV;
 			mR += mRV;
 		}
