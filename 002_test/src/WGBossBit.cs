@@ -119,7 +119,7 @@ class WGBossBit : EcoBehave, IENDamaged, IWGHanged {
     //IWGHanged
     public ECvec HangPosition() { return mP; }
     /// <summary>
-    /// Hang radius returns HP_DEF (16) as a distance.
+    /// Hang radius of 16, as for the pins and the other enemies.
     /// </summary>
-    public float wghRadius() { return HP_DEF; }
+    public float wghRadius() { return 16f; }
 }

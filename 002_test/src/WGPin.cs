@@ -16,7 +16,7 @@ internal class WGPin :
     
     
     //---------------------------------
-    // IGWHunged Implimentation
+    // IWGHanged implementation
     public ECvec HangPosition()
     {
         // Returns the current, scrolled position each call, so hanging objects follow the pin as
@@ -29,7 +29,7 @@ internal class WGPin :
         // The pin's hang radius is fixed at 16 whatever the sprite scale.
         return 16f;
     }
-    // End of IWGHunged Implimentation
+    // End of IWGHanged implementation
     //---------------------------------
     
     //
@@ -72,7 +72,7 @@ internal class WGPin :
     }
     
     //-----------------------------------------------------------------
-    // Behavier
+    // Behavior
     //
     public override  bool ebBehave(
     )

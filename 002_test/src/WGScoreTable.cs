@@ -24,7 +24,7 @@ class WGScoreTable {
 	public WGScoreTable() {
 		// The table size is fixed here and both the file format and the ranking loop assume
 		// exactly this many records.
-		mNum   = 20;
+		mNum   = WGDef.WG_SCORE_RECORD_NUM;
 		mRec   = new Record[mNum];
 
 		this.InitScore();

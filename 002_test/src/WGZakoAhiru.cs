@@ -44,7 +44,7 @@ class WGZakoAhiru : EcoBehave, IENDamaged, IWGHanged {
 		mAA = 0;
 		mSht = new WGEShooter();
 		mSht.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_H1, 64);
-		mHP = 3;
+		mHP = HP_DEF;
 		mDamage = false;
 		mDamaged.endedEnable = true;
 	}

@@ -55,7 +55,7 @@ class WGZakoAhiru2 : EcoBehave, IENDamaged, IWGHanged {
 		mPtn = mPtnL;
 		mAA = 0;
 		mSht.wgeStart((int)WGEShooter.WG_ESHOOTER_TYPE.WG_ESHOOTER_TYPE_H1, 64);
-		mHP = 3;
+		mHP = HP_DEF;
 		mDamage = false;
 		mDamaged.endedEnable = true;
 	}
