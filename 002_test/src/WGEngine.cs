@@ -297,22 +297,22 @@ class EngineGame : WGEngine
 			PrintFacade.Zoom( 2 );
 			for( int i = 0; i < mOverRank; i++ )
 			{
-				uint scor;
+				uint score;
 				int depth;
-				WorkAccessor.Work().wgwScoreTable.wgsGetRecord( i, out scor, out depth );
+				WorkAccessor.Work().wgwScoreTable.wgsGetRecord( i, out score, out depth );
 				// The new ranking entry flashes, switching colour every 4 frames.
 				if( i == mOverInRank && ((mOverCt >> 2) & 0x01) != 0 ) PrintFacade.Color( new Color( 0x60, 0xff, 0x80, 0xff ) );
 				// Entries 0 to 9 fill the left column and the rest fill the right one.
 				if( i < 10 )
 				{
 					PrintFacade.Locate( 2,  10 + i*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( i+1, 2, ' ' ) );
-					PrintFacade.Locate( 5,  10 + i*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( (int)scor, 8, '0' ) );
+					PrintFacade.Locate( 5,  10 + i*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( (int)score, 8, '0' ) );
 					PrintFacade.Locate( 13, 10 + i*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( depth, 4, ' ' ) + "m" );
 				}
 				else
 				{
 					PrintFacade.Locate( 22, 10 + (i-10)*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( i+1, 2, ' ' ) );
-					PrintFacade.Locate( 25, 10 + (i-10)*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( (int)scor, 8, '0' ) );
+					PrintFacade.Locate( 25, 10 + (i-10)*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( (int)score, 8, '0' ) );
 					PrintFacade.Locate( 33, 10 + (i-10)*2 ); PrintFacade.PrintS( AsciiPrinter.NumString( depth, 4, ' ' ) + "m" );
 				}
 				PrintFacade.Color( Color.White );
@@ -522,7 +522,7 @@ class EngineGame : WGEngine
 				if( !WorkAccessor.Work().wgwDemo
 					 && WorkAccessor.Work().wgwGetStartDepth() == 0 )
 				{
-					mOverInRank = WorkAccessor.Work().wgwScoreTable.wgsSet( (uint)WorkAccessor.Work().wgwGetScore(), WorkAccessor.Work().wgwGetDepth() );
+					mOverInRank = WorkAccessor.Work().wgwScoreTable.wgsSet( WorkAccessor.Work().wgwGetScore(), WorkAccessor.Work().wgwGetDepth() );
 				}
 				MPVorbis.mpStop();
 				if( mOverInRank == -1 ) AppStatus.BGMPlayer.Play( "c70_3", false, 0, 0 );
@@ -677,7 +677,7 @@ class EngineOpening : WGEngine
 	protected int mPhase;
 	private int mCt;
 	protected Koma[] mPanels = new Koma[] { new Koma(), new Koma(), new Koma(), new Koma() };
-	private int mKN;
+	private int mPanelIndex;
 	private XMixInput mInput = new XMixInput();
 
 	public EngineOpening() : base()
@@ -701,7 +701,7 @@ class EngineOpening : WGEngine
 		mPanels[3].X = 0.0f;
 		mPanels[3].Y = 240.0f;
 		mPanels[3].Alpha = 0.0f;
-		mKN = 0;
+		mPanelIndex = 0;
 		AppStatus.BGMPlayer.Play( "c70_5", true, 0, 0 );
 	}
 	~EngineOpening(){}
@@ -756,10 +756,10 @@ class EngineOpening : WGEngine
 				break;
 			case 1:
 				// Fades in over 96 frames, then holds each panel for 180 frames.
-				mPanels[mKN].Alpha += 1.0f/( 12.0f * 8.0f );
-				if( mPanels[mKN].Alpha > 1.0f )
+				mPanels[mPanelIndex].Alpha += 1.0f/( 12.0f * 8.0f );
+				if( mPanels[mPanelIndex].Alpha > 1.0f )
 				{
-					mPanels[mKN].Alpha = 1.0f;
+					mPanels[mPanelIndex].Alpha = 1.0f;
 					mCt = 0;
 					mPhase++;
 				}
@@ -768,10 +768,10 @@ class EngineOpening : WGEngine
 				mCt++;
 				if( mCt >= 180 )
 				{
-					mKN++;
-					if( mKN == 4 )
+					mPanelIndex++;
+					if( mPanelIndex == 4 )
 					{
-						mKN = 0;
+						mPanelIndex = 0;
 						mPhase++;
 					}
 					else mPhase = 1;
@@ -779,12 +779,12 @@ class EngineOpening : WGEngine
 				break;
 			case 3:
 				// Fades out four times faster, over 24 frames per panel, one panel after another.
-				mPanels[mKN].Alpha -= 4.0f/( 12.0f * 8.0f );
-				if( mPanels[mKN].Alpha < 0.0f )
+				mPanels[mPanelIndex].Alpha -= 4.0f/( 12.0f * 8.0f );
+				if( mPanels[mPanelIndex].Alpha < 0.0f )
 				{
-					mPanels[mKN].Alpha = 0.0f;
-					mKN++;
-					if( mKN == 4 )
+					mPanels[mPanelIndex].Alpha = 0.0f;
+					mPanelIndex++;
+					if( mPanelIndex == 4 )
 					{
 						mCt = 0;
 						mPhase++;
@@ -807,7 +807,7 @@ class EngineOpening : WGEngine
 	public override void eeRender()
 	{
 		Globals.spriteBatch.Draw( SpriteLoader.Textures[(uint)Identifiers.TextureId.WG_TEX_OP_HI].Texture(), new Vector2( 0.0f, 0.0f ), new Rectangle( 0, 0, 1, 1 ), Color.White, 0.0f, new Vector2( 0.0f, 0.0f ), new Vector2( 640.0f, 480.0f ), SpriteEffects.None, 0.0f );
-		// mPanels are drawn at centre offset (+160, +120), each one quarter of the screen.
+		// Panels are drawn at centre offset (+160, +120), each one quarter of the screen.
 		for( int i = 0; i < 4; i++ ) SpriteLoader.Set2D( mPanels[i].Pattern, mPanels[i].X + 160.0f, mPanels[i].Y + 120.0f, 1.0f, new Color( 1.0f, 1.0f, 1.0f, mPanels[i].Alpha ) );
 		SpriteLoader.Draw2D();
 		SpriteLoader.Reset2D();
