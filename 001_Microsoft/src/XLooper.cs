@@ -10,15 +10,15 @@ public class XPreTask {
     private static List<IPreTask> sList = new List<IPreTask>();
 
     //! 追加
-    private IPreTask mVSync;
-    public XPreTask( IPreTask vsync ) {
-        mVSync = vsync;
-        sList.Add( vsync );
+    private IPreTask mTask;
+    public XPreTask( IPreTask task ) {
+        mTask = task;
+        sList.Add( task );
     }
     //! 削除
     public void Delete() {
-        sList.Remove( mVSync );
-        mVSync = null;
+        sList.Remove( mTask );
+        mTask = null;
     }
 
     //! 実行
